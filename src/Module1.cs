@@ -51,13 +51,14 @@ namespace d
         internal static unsafe void* bms;
 
         /// <summary>
-        /// Start of the encoded appdomain exit list, set by _initatexit_app_domain.
+        /// Start of the encoded appdomain exit list, set by _initatexit_app_domain. It is a void*
+        /// because Mono cannot load a field or local whose type points at a function pointer.
         /// </summary>
         [FixedAddressValueType]
-        internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+        internal static unsafe void* __onexitbegin_app_domain;
 
         [FixedAddressValueType]
-        internal static unsafe delegate*<void>* __onexitend_app_domain;
+        internal static unsafe void* __onexitend_app_domain;
 
         [DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
         [SecurityCritical]
@@ -72,322 +73,322 @@ namespace d
         public unsafe static extern void* EncodePointer(void* Ptr);
 
         /// <summary>
-        /// These imports name no library and map to native functions in this same image. Their
-        /// behaviour lives on the native side.
+        /// These imports go to libnativo.so, built from stubs/nativo.c beside the assembly, and
+        /// through it to libc. Their behaviour lives on the native side.
         /// </summary>
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.locale.id* czt(std.locale.id* p0, ulong p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void* @new(ulong p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern int __CxxQueryExceptionSize();
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int __CxxDetectRethrow(void* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void delete(void* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void czu(void* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void* memmove(void* p0, void* p1, ulong p2);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void czv(sbyte* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void czw(sbyte* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.exception* czx(std.exception* p0, std.exception* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void czy();
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte* czz(int p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte* daa(int p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dab(std._Container_base0* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dac(std._Container_base0* p0, std._Container_base0* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void* memchr(void* p0, int p1, ulong p2);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std._Locinfo* dad(std._Locinfo* p0, sbyte* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dae(std._Locinfo* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe _Collvec* daf(std._Locinfo* p0, _Collvec* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe ulong dag(std.locale.id* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.locale.facet* dah(std.locale.facet* p0, ulong p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dai(std.locale.facet* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool daj(std.ag* p0, short p1, sbyte p2);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte dak(std.ag* p0, sbyte p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte* dak(std.ag* p0, sbyte* p1, sbyte* p2);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe ulong dal(std.locale.facet** p0, std.locale* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool dam(std.ios_base* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte* dan(std.ak* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dao(std.al* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dap(std.am* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void daq(std.ah* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte* dar(std.al* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte* das(std.al* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dat(std.al* p0, int p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dau(std.al* p0, int p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.am* dav(std.am* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte* daw(std.al* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.ah* dax(std.ah* p0, ushort* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.ah* dax(std.ah* p0, uint* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte* day(std.al* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte* daz(std.al* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte* dba(std.al* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dbb(std.al* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte* dbc(std.al* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dbd(std.al* p0, sbyte* p1, sbyte* p2);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dbd(std.al* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.ah* dbe(std.ah* p0, std.al* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.al* dbf(std.al* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe ulong _Strxfrm(sbyte* p0, sbyte* p1, sbyte* p2, sbyte* p3, _Collvec* p4);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte* strchr(sbyte* p0, int p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void free(void* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int _Strcoll(sbyte* p0, sbyte* p1, sbyte* p2, sbyte* p3, _Collvec* p4);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.locale._Locimp* dbg();
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void dbh(int p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void dbi(int p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.bad_cast* dbj(std.bad_cast* p0, sbyte* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dbk(std.regex_constants.error_type p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void* realloc(void* p0, ulong p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.locale._Locimp* dbl([MarshalAs(UnmanagedType.U1)] bool p0);
@@ -396,72 +397,72 @@ namespace d
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void* dbm(ulong p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int dbn(std.ios_base* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int dbo(std.ios_base* p0, int p1, int p2);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe long dbp(std.ios_base* p0, long p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.ai* dbq(std.ai* p0, std.al* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dbr(std.ai* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte dbs(std.am* p0, sbyte p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.ai* dbt(std.ai* p0, uint p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.ai* dbt(std.ai* p0, ulong p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe long _time64(long* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe tm* _localtime64(long* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe ulong strftime(sbyte* p0, ulong p1, sbyte* p2, tm* p3);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern long _Xtime_get_ticks();
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern int isdigit(int p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern int tolower(int p0);
@@ -474,154 +475,154 @@ namespace d
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void* curl_easy_init();
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", EntryPoint = "dbo2", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int dbo(std.ios_base* p0, int p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dbu(std.am* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.ln* dbv(std.ln* p0, long p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool dbw(std.ios_base* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int dbx(std.ios_base* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe long dbp(std.ios_base* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dby(std.am* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.al* dbz(std.am* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.ai* dbt(std.ai* p0, ushort p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe sbyte dbs(std.am* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.ai* dca(std.am* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void dcb(std.ai* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe std.ai* dcc(std.ai* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int dcd(std.al* p0, sbyte p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe long dce(std.al* p0, sbyte* p1, long p2);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool dcf();
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int CloseHandle(void* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int PurgeComm(void* p0, uint p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int GetCommTimeouts(void* p0, _COMMTIMEOUTS* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int SetCommMask(void* p0, uint p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int ReadFile(void* p0, void* p1, uint p2, uint* p3, _OVERLAPPED* p4);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int SetCommTimeouts(void* p0, _COMMTIMEOUTS* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int SetCommState(void* p0, _DCB* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int WriteFile(void* p0, void* p1, uint p2, uint* p3, _OVERLAPPED* p4);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int EscapeCommFunction(void* p0, uint p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int GetCommState(void* p0, _DCB* p1);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int ClearCommError(void* p0, uint* p1, _COMSTAT* p2);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int SetupComm(void* p0, uint p1, uint p2);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void* CreateFileA(sbyte* p0, uint p1, uint p2, _SECURITY_ATTRIBUTES* p3, uint p4, uint p5, void* p6);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void Sleep(uint p0);
@@ -630,7 +631,7 @@ namespace d
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void* _getFiberPtrId();
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void _amsg_exit(int p0);
@@ -639,17 +640,17 @@ namespace d
         [SuppressUnmanagedCodeSecurity]
         internal static extern void __security_init_cookie();
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void _cexit();
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-        [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         internal static extern void terminate();
