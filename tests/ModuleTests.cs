@@ -88,6 +88,8 @@ namespace d.Tests
     {
         private static readonly List<int> ran = new List<int>();
 
+        private static ModuleUninitializer kept;
+
         private static void First() => ran.Add(1);
 
         private static void Second() => ran.Add(2);
@@ -115,8 +117,6 @@ namespace d.Tests
             Start();
             ran.Clear();
         }
-
-        private static ModuleUninitializer kept;
 
         [Fact]
         public void UnloadRunsExitFunctionsNewestFirstOnce()
