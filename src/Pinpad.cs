@@ -13,6 +13,8 @@ namespace d
         internal unsafe static void cfh(Pinpad* b, std.af* puerto, Configuracion* config, uint maxTiempo)
         {
             std.af* nombre = (std.af*)((byte*)b + 8);
+            // The pad's storage is raw: its name starts empty before it takes the port's.
+            boe(nombre, false, 0uL);
             doe(nombre, puerto);
             *(Configuracion*)((byte*)b + 40) = *config;
             *(uint*)((byte*)b + 48) = maxTiempo;

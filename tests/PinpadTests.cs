@@ -100,6 +100,20 @@ namespace d.Tests
                     Close(&pad);
                 }
             }
+            // Storage as @new hands it over, still holding an earlier text's block and capacity.
+            using (Pty pty = new Pty())
+            {
+                std.af earlier = default;
+                Text.Set(&earlier, "an earlier text, on the heap");
+                Pinpad* raw = (Pinpad*)Module1.@new(56uL);
+                *(std.af*)((byte*)raw + 8) = earlier;
+                SetUp(2, raw, pty.Name, Config(9600u, 8, 0, 0), 3000u);
+                Assert.Equal("an earlier text, on the heap", Text.Get(&earlier));
+                Assert.Equal(pty.Name, Text.Get((std.af*)((byte*)raw + 8)));
+                Close(raw);
+                Module1.delete(raw);
+                Module1.boc(&earlier);
+            }
         }
 
         /// <summary>
