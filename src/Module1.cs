@@ -149,7 +149,7 @@ namespace d
         [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        internal static extern void czy();
+        internal static extern void _Xbad_alloc();
 
         [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -210,17 +210,17 @@ namespace d
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
-        internal static extern unsafe bool daj(std.ag* p0, short p1, sbyte p2);
+        internal static extern unsafe bool @is(std.ag* p0, short p1, sbyte p2);
 
-        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", EntryPoint = "ctype_tolower", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        internal static extern unsafe sbyte dak(std.ag* p0, sbyte p1);
+        internal static extern unsafe sbyte tolower(std.ag* p0, sbyte p1);
 
-        [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", EntryPoint = "ctype_tolower", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        internal static extern unsafe sbyte* dak(std.ag* p0, sbyte* p1, sbyte* p2);
+        internal static extern unsafe sbyte* tolower(std.ag* p0, sbyte* p1, sbyte* p2);
 
         [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -381,7 +381,7 @@ namespace d
         [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        internal static extern unsafe void dbk(std.regex_constants.error_type p0);
+        internal static extern unsafe void _Xregex_error(std.regex_constants.error_type p0);
 
         [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -405,7 +405,7 @@ namespace d
         [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        internal static extern unsafe int dbo(std.ios_base* p0, int p1, int p2);
+        internal static extern unsafe int setf(std.ios_base* p0, int p1, int p2);
 
         [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -475,10 +475,10 @@ namespace d
         [SuppressUnmanagedCodeSecurity]
         internal static extern unsafe void* curl_easy_init();
 
-        [DllImport("nativo", EntryPoint = "dbo2", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+        [DllImport("nativo", EntryPoint = "setf2", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        internal static extern unsafe int dbo(std.ios_base* p0, int p1);
+        internal static extern unsafe int setf(std.ios_base* p0, int p1);
 
         [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -743,18 +743,18 @@ namespace d
             {
                 // 192153584101141162 is the largest count for which _Count * 96 still fits in 64
                 // bits (2^64 / 96 is about 1.92e17). A larger count would wrap the size and
-                // allocate a short block, so czy is called instead and null returned.
+                // allocate a short block, so _Xbad_alloc is called instead and null returned.
                 if (192153584101141162uL < _Count)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
                 result = @new(_Count * 96);
-                // Both the overflow branch and a failed allocation end in czy and then return
-                // null. Callers must still accept a null result.
+                // Both the overflow branch and a failed allocation end in _Xbad_alloc and then
+                // return null. Callers must still accept a null result.
                 if (result == null)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
             }
@@ -848,13 +848,13 @@ namespace d
             {
                 if (256204778801521550uL < _Count)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
                 result = @new(_Count * 72);
                 if (result == null)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
             }
@@ -947,9 +947,9 @@ namespace d
         {
             if (_Fx != -1)
             {
-                return daj(bxu(b), _Fx, _Ch);
+                return @is(bxu(b), _Fx, _Ch);
             }
-            return _Ch == 95 || daj(bxu(b), 263, _Ch);
+            return _Ch == 95 || @is(bxu(b), 263, _Ch);
         }
 
         internal unsafe static std.ew._Grp_t* byi(std.ew._Grp_t* _First, std.ew._Grp_t* _Last, std.ew._Grp_t* _Dest, std.fe* _Al)
@@ -961,7 +961,7 @@ namespace d
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool byn(std.eh* b, sbyte _E1, sbyte _E2)
         {
-            return dak(bxu(*(std.eq**)b), _E1) == dak(bxu(*(std.eq**)b), _E2);
+            return tolower(bxu(*(std.eq**)b), _E1) == tolower(bxu(*(std.eq**)b), _E2);
         }
 
         internal unsafe static void byt(std.fn* b)
@@ -1077,13 +1077,13 @@ namespace d
             {
                 if (288230376151711743uL < _Count)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
                 result = @new(_Count * 64);
                 if (result == null)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
             }
@@ -1092,7 +1092,7 @@ namespace d
 
         internal unsafe static void ccc(std.gw* b, std.regex_constants.error_type _Err)
         {
-            dbk(_Err);
+            _Xregex_error(_Err);
         }
 
         internal unsafe static void cci(std.gz* b, std.gl** _Ptr)
@@ -1110,13 +1110,13 @@ namespace d
             {
                 if (230584300921369395uL < _Count)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
                 result = @new(_Count * 80);
                 if (result == null)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
             }
@@ -1195,7 +1195,7 @@ namespace d
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool cem(std.gd* b, sbyte _E1, sbyte _E2)
         {
-            return dak(bxu(*(std.eq**)b), _E1) == dak(bxu(*(std.eq**)b), _E2);
+            return tolower(bxu(*(std.eq**)b), _E1) == tolower(bxu(*(std.eq**)b), _E2);
         }
 
         internal unsafe static void cer(std.fn* b, sbyte* _First, sbyte* _Last)
@@ -1337,13 +1337,13 @@ namespace d
             {
                 if (576460752303423487uL < _Count)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
                 result = @new(_Count * 32);
                 if (result == null)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
             }
@@ -1360,13 +1360,13 @@ namespace d
             {
                 if (256204778801521550uL < _Count)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
                 result = @new(_Count * 72);
                 if (result == null)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
             }
@@ -1384,13 +1384,13 @@ namespace d
             {
                 if (288230376151711743uL < _Count)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
                 result = @new(_Count * 64);
                 if (result == null)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
             }
@@ -1445,13 +1445,13 @@ namespace d
             {
                 if (230584300921369395uL < _Count)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
                 result = @new(_Count * 80);
                 if (result == null)
                 {
-                    czy();
+                    _Xbad_alloc();
                     return null;
                 }
             }
@@ -1459,18 +1459,18 @@ namespace d
         }
 
         /// <summary>
-        /// Sets a flag value within a field mask on the stream state: 64 within mask 448. cly and
-        /// cpb use the same call shape with other values.
+        /// Sets a flag value within a field mask on the stream state: 64 within mask 448. right and
+        /// hex use the same call shape with other values.
         /// </summary>
-        internal unsafe static std.ios_base* clx(std.ios_base* _Iosbase)
+        internal unsafe static std.ios_base* left(std.ios_base* _Iosbase)
         {
-            dbo(_Iosbase, 64, 448);
+            setf(_Iosbase, 64, 448);
             return _Iosbase;
         }
 
-        internal unsafe static std.ios_base* cly(std.ios_base* _Iosbase)
+        internal unsafe static std.ios_base* right(std.ios_base* _Iosbase)
         {
-            dbo(_Iosbase, 128, 448);
+            setf(_Iosbase, 128, 448);
             return _Iosbase;
         }
 
@@ -1672,19 +1672,19 @@ namespace d
         /// <summary>
         /// Sets 2048 within mask 3584, so any other flag in that field is cleared first.
         /// </summary>
-        internal unsafe static std.ios_base* cpb(std.ios_base* _Iosbase)
+        internal unsafe static std.ios_base* hex(std.ios_base* _Iosbase)
         {
-            dbo(_Iosbase, 2048, 3584);
+            setf(_Iosbase, 2048, 3584);
             return _Iosbase;
         }
 
         /// <summary>
-        /// Single-argument dbo with the value 4; unlike the masked calls above, no field mask is
+        /// Single-argument setf with the value 4; unlike the masked calls above, no field mask is
         /// passed.
         /// </summary>
-        internal unsafe static std.ios_base* cpc(std.ios_base* _Iosbase)
+        internal unsafe static std.ios_base* uppercase(std.ios_base* _Iosbase)
         {
-            dbo(_Iosbase, 4);
+            setf(_Iosbase, 4);
             return _Iosbase;
         }
 

@@ -93,7 +93,7 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct il { }
     [StructLayout(LayoutKind.Sequential, Size = 64)] [NativeCppClass] internal struct im { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct io { }
-    // The format flags are the int at +24, where stubs/nativo.c's dbo reads and writes them.
+    // The format flags are the int at +24, where stubs/nativo.c's setf reads and writes them.
     [StructLayout(LayoutKind.Sequential, Size = 72)] [NativeCppClass] internal struct ios_base { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct iq { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct it { }

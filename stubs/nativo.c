@@ -1,10 +1,10 @@
 /* Stand-in for the native side of the image, built into libnativo.so beside Pinpad.dll: the
  * Win32 calls (Sleep, the serial port driver on a Unix terminal, EncodePointer and
  * DecodePointer), the C runtime's _cexit and the C++ runtime calls that the managed code reaches
- * (new, delete, the ctype tests daj and dak, the ios_base flags dbo, and the throws czy and dbk,
- * which cannot throw into managed code here: they write what they would throw to stderr and
- * return). libc's own functions (isdigit, tolower, memmove, ...) are found through its link to
- * libc. */
+ * (new, delete, ctype's is and tolower, ios_base's setf, and the throws _Xbad_alloc and
+ * _Xregex_error, which cannot throw into managed code here: they write what they would throw to
+ * stderr and return). libc's own functions (isdigit, tolower, memmove, ...) are found through its
+ * link to libc. */
 #include <ctype.h>
 #include <errno.h>
 #include <fcntl.h>
@@ -39,13 +39,13 @@ void *new(uint64_t size) { return malloc(size); }
 
 void delete(void *block) { free(block); }
 
-void czy(void) { fputs("bad_alloc\n", stderr); }
+void _Xbad_alloc(void) { fputs("bad_alloc\n", stderr); }
 
-void dbk(int error) { fprintf(stderr, "regex_error %d\n", error); }
+void _Xregex_error(int error) { fprintf(stderr, "regex_error %d\n", error); }
 
 /* Class masks: upper 0x1, lower 0x2, digit 0x4, space 0x8, punct 0x10, control 0x20, blank 0x40,
  * hex 0x80, alpha 0x100; the C locale gives no class above 127. */
-unsigned char daj(void *ctype, short mask, signed char ch)
+unsigned char is(void *ctype, short mask, signed char ch)
 {
     int c = (unsigned char)ch;
     return c < 128 && (((mask & 0x1) && isupper(c)) || ((mask & 0x2) && islower(c)) ||
@@ -54,17 +54,17 @@ unsigned char daj(void *ctype, short mask, signed char ch)
         ((mask & 0x100) && isalpha(c)));
 }
 
-signed char dak(void *ctype, signed char ch) { return ch >= 'A' && ch <= 'Z' ? ch + 32 : ch; }
+signed char ctype_tolower(void *ctype, signed char ch) { return ch >= 'A' && ch <= 'Z' ? ch + 32 : ch; }
 
 /* The format flags of an ios_base are the int at offset 24. */
-int dbo(char *ios, int flags, int mask)
+int setf(char *ios, int flags, int mask)
 {
     int old = *(int *)(ios + 24);
     *(int *)(ios + 24) = (old & ~mask) | (flags & mask);
     return old;
 }
 
-int dbo2(char *ios, int flags) { return dbo(ios, flags, flags); }
+int setf2(char *ios, int flags) { return setf(ios, flags, flags); }
 
 static uintptr_t pointer_key;
 

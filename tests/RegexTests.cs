@@ -100,11 +100,11 @@ namespace d.Tests
             std.ios_base ios = default;
             int* flags = (int*)((byte*)&ios + 24);
             *flags = 0x1;
-            Assert.Equal(0x1 | 128, *(int*)((byte*)Module1.cly(&ios) + 24));
-            Module1.clx(&ios);
+            Assert.Equal(0x1 | 128, *(int*)((byte*)Module1.right(&ios) + 24));
+            Module1.left(&ios);
             Assert.Equal(0x1 | 64, *flags);
-            Module1.cpb(&ios);
-            Module1.cpc(&ios);
+            Module1.hex(&ios);
+            Module1.uppercase(&ios);
             Assert.Equal(0x1 | 64 | 2048 | 4, *flags);
             Assert.Equal(6, Module1.but(null, 0));
             Assert.Equal(0, Module1.but(null, 0x3));
