@@ -16,7 +16,7 @@ namespace d.Ejemplo
                 Console.Error.WriteLine("usage: mono Ejemplo.exe PORT");
                 return 2;
             }
-            std.af puerto = default;
+            std.basic_string puerto = default;
             sbyte* texto = (args[0].Length < 16) ? (sbyte*)&puerto : (sbyte*)Module1.@new((ulong)args[0].Length + 1);
             for (int i = 0; i < args[0].Length; i++)
             {
@@ -35,7 +35,7 @@ namespace d.Ejemplo
             PinpadVerifone pad = default;
             try
             {
-                Module1.cwc(&pad, &puerto, &config, 3000u);
+                Module1.ctor(&pad, &puerto, &config, 3000u);
             }
             catch (IOException ex)
             {
@@ -44,7 +44,7 @@ namespace d.Ejemplo
             }
             finally
             {
-                Module1.boc(&puerto);
+                Module1.dtor(&puerto);
             }
             void* handle = *(void**)&pad;
             _DCB dcb = default;
@@ -54,7 +54,7 @@ namespace d.Ejemplo
             byte* estado = (byte*)&dcb;
             Console.WriteLine("{0}: {1} baud, {2} data bits, parity {3}, {4} stop bits, read timeout {5} ms", args[0], *(uint*)(estado + 4), estado[18], "NOE"[estado[19]], (estado[20] == 2) ? 2 : 1, *(uint*)((byte*)&timeouts + 8));
             Module1.CloseHandle(handle);
-            Module1.boc((std.af*)((byte*)&pad + 8));
+            Module1.dtor((std.basic_string*)((byte*)&pad + 8));
             return 0;
         }
     }

@@ -97,14 +97,14 @@ namespace d
         /// </summary>
         internal unsafe static std.ee* bxl(std.ee* b, std.ee _First, std.ee _Last, std.ee _Dest, std._Nonscalar_ptr_iterator_tag __unnamed004)
         {
-            std.af* ptr = *(std.af**)(&_First);
-            std.af* dest = *(std.af**)(&_Dest);
-            for (; ptr != *(std.af**)(&_Last); ptr++)
+            std.basic_string* ptr = *(std.basic_string**)(&_First);
+            std.basic_string* dest = *(std.basic_string**)(&_Dest);
+            for (; ptr != *(std.basic_string**)(&_Last); ptr++)
             {
-                doe(dest, ptr);
+                op_Assign(dest, ptr);
                 dest++;
             }
-            *(std.af**)b = dest;
+            *(std.basic_string**)b = dest;
             return b;
         }
 

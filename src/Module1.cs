@@ -660,49 +660,49 @@ namespace d
         }
 
         /// <summary>
-        /// Dalvano pad set-up delegates entirely to the shared Pinpad set-up in cfh, passing port,
+        /// Dalvano pad set-up delegates entirely to the shared Pinpad constructor, passing port,
         /// configuration and timeout unchanged.
         /// </summary>
-        internal unsafe static void bns(PinpadDalvano* b, std.af* puerto, Configuracion* config, uint maxTiempo)
+        internal unsafe static void ctor(PinpadDalvano* b, std.basic_string* puerto, Configuracion* config, uint maxTiempo)
         {
-            cfh((Pinpad*)b, puerto, config, maxTiempo);
+            ctor((Pinpad*)b, puerto, config, maxTiempo);
         }
 
-        internal unsafe static void bnt(PinpadDalvano* b, bool* indLlaveInyectada, std.af* numeroSerie, std.af* versionPinpad)
-        {
-        }
-
-        internal unsafe static void bnu(PinpadDalvano* b, std.af* texto)
+        internal unsafe static void bnt(PinpadDalvano* b, bool* indLlaveInyectada, std.basic_string* numeroSerie, std.basic_string* versionPinpad)
         {
         }
 
-        internal unsafe static void bnv(PinpadDalvano* b, uint montoTransaccion, uint montoCashback, std.af* codigoMoneda, [MarshalAs(UnmanagedType.U1)] bool indTransManual, uint maxTiempo, std.af* track1, std.af* track2, std.af* codigoSeguridad, Pinpad.ModoEntrada* modoEntrada, std.af* tarjetahabiente, std.af* numeroTarjeta, std.af* fechaExpiracion, bool* indCapturaNIP, std.af* tagsEMV, std.af* emvAID, std.af* emvAPN, std.af* emvAL, std.af* emvARQC)
+        internal unsafe static void bnu(PinpadDalvano* b, std.basic_string* texto)
         {
         }
 
-        internal unsafe static void bnw(PinpadDalvano* b, std.af* modoEntrada, std.af* codigoProc, std.af* codigoAut, std.af* codigoEmisor, std.af* tagsEMV, std.af* resultado, std.af* emvTVR, std.af* emvTSI)
+        internal unsafe static void bnv(PinpadDalvano* b, uint montoTransaccion, uint montoCashback, std.basic_string* codigoMoneda, [MarshalAs(UnmanagedType.U1)] bool indTransManual, uint maxTiempo, std.basic_string* track1, std.basic_string* track2, std.basic_string* codigoSeguridad, Pinpad.ModoEntrada* modoEntrada, std.basic_string* tarjetahabiente, std.basic_string* numeroTarjeta, std.basic_string* fechaExpiracion, bool* indCapturaNIP, std.basic_string* tagsEMV, std.basic_string* emvAID, std.basic_string* emvAPN, std.basic_string* emvAL, std.basic_string* emvARQC)
         {
         }
 
-        internal unsafe static void bnx(PinpadDalvano* b, std.af* numeroSerie, std.af* criptograma)
+        internal unsafe static void bnw(PinpadDalvano* b, std.basic_string* modoEntrada, std.basic_string* codigoProc, std.basic_string* codigoAut, std.basic_string* codigoEmisor, std.basic_string* tagsEMV, std.basic_string* resultado, std.basic_string* emvTVR, std.basic_string* emvTSI)
         {
         }
 
-        internal unsafe static void bny(PinpadDalvano* b, std.af* numeroSerie, std.af* llave, std.af* crc32)
+        internal unsafe static void bnx(PinpadDalvano* b, std.basic_string* numeroSerie, std.basic_string* criptograma)
         {
         }
 
-        internal unsafe static void bnz(PinpadDalvano* b, std.af* numeroSerie)
+        internal unsafe static void bny(PinpadDalvano* b, std.basic_string* numeroSerie, std.basic_string* llave, std.basic_string* crc32)
         {
         }
 
-        internal unsafe static void boa(PinpadDalvano* b, std.af* numeroSerie, std.af* listaBines, std.af* crc32)
+        internal unsafe static void bnz(PinpadDalvano* b, std.basic_string* numeroSerie)
         {
         }
 
-        internal unsafe static void boc(std.af* b)
+        internal unsafe static void boa(PinpadDalvano* b, std.basic_string* numeroSerie, std.basic_string* listaBines, std.basic_string* crc32)
         {
-            boe(b, true, 0uL);
+        }
+
+        internal unsafe static void dtor(std.basic_string* b)
+        {
+            _Tidy(b, true, 0uL);
         }
 
         /// <summary>
@@ -862,15 +862,15 @@ namespace d
         }
 
         /// <summary>
-        /// Assignment from _Right. Self-assignment is skipped, because boe would clear b before bra
-        /// could copy from it.
+        /// Assignment from _Right. Self-assignment is skipped, because _Tidy would clear b before
+        /// _Assign_rv could copy from it.
         /// </summary>
-        internal unsafe static std.af* bos(std.af* b, std.af* _Right)
+        internal unsafe static std.basic_string* assign(std.basic_string* b, std.basic_string* _Right)
         {
             if (b != _Right)
             {
-                boe(b, true, 0uL);
-                bra(b, _Right);
+                _Tidy(b, true, 0uL);
+                _Assign_rv(b, _Right);
             }
             return b;
         }
@@ -1015,14 +1015,14 @@ namespace d
         }
 
         /// <summary>
-        /// Assignment through bod over the whole range: from offset 0 with a count of
+        /// Assignment through assign over the whole range: from offset 0 with a count of
         /// ulong.MaxValue, meaning "to the end". Self-assignment is a no-op.
         /// </summary>
-        internal unsafe static std.af* doe(std.af* b, std.af* _Right)
+        internal unsafe static std.basic_string* op_Assign(std.basic_string* b, std.basic_string* _Right)
         {
             if (b != _Right)
             {
-                bod(b, _Right, 0uL, ulong.MaxValue);
+                assign(b, _Right, 0uL, ulong.MaxValue);
             }
             return b;
         }
@@ -1568,104 +1568,104 @@ namespace d
         }
 
         [SpecialName]
-        internal unsafe static DalvanoCpp.Exception* cms(DalvanoCpp.Exception* b, DalvanoCpp.Exception* _Right)
+        internal unsafe static DalvanoCpp.Exception* op_Assign(DalvanoCpp.Exception* b, DalvanoCpp.Exception* _Right)
         {
-            cmn((DalvanoCpp.Excepcion*)b, (DalvanoCpp.Excepcion*)_Right);
+            op_Assign((DalvanoCpp.Excepcion*)b, (DalvanoCpp.Excepcion*)_Right);
             return b;
         }
 
         /// <summary>
         /// Assignment that copies nothing and returns b unchanged.
         /// </summary>
-        internal unsafe static DalvanoCpp.API* cmx(DalvanoCpp.API* b, DalvanoCpp.API* _Right)
+        internal unsafe static DalvanoCpp.API* op_Assign(DalvanoCpp.API* b, DalvanoCpp.API* _Right)
         {
             return b;
         }
 
-        internal unsafe static DalvanoCpp.Conector* cmy(DalvanoCpp.Conector* b, DalvanoCpp.Conector* _Right)
+        internal unsafe static DalvanoCpp.Conector* op_Assign(DalvanoCpp.Conector* b, DalvanoCpp.Conector* _Right)
         {
             return b;
         }
 
-        internal unsafe static DalvanoCpp.Connector* cmz(DalvanoCpp.Connector* b, DalvanoCpp.Connector* _Right)
+        internal unsafe static DalvanoCpp.Connector* op_Assign(DalvanoCpp.Connector* b, DalvanoCpp.Connector* _Right)
         {
             return b;
         }
 
-        internal unsafe static void cnb(DalvanoCpp.PinpadGenerica* b)
+        internal unsafe static void dtor(DalvanoCpp.PinpadGenerica* b)
         {
-            boe((std.af*)b, true, 0uL);
+            _Tidy((std.basic_string*)b, true, 0uL);
         }
 
-        internal unsafe static DalvanoCpp.PinpadGenerica* cnc(DalvanoCpp.PinpadGenerica* b, DalvanoCpp.PinpadGenerica* _Right)
+        internal unsafe static DalvanoCpp.PinpadGenerica* op_Assign(DalvanoCpp.PinpadGenerica* b, DalvanoCpp.PinpadGenerica* _Right)
         {
-            doe((std.af*)b, (std.af*)_Right);
+            op_Assign((std.basic_string*)b, (std.basic_string*)_Right);
             return b;
         }
 
-        internal unsafe static void cne(DalvanoCpp.Verifone.Vx810* b)
+        internal unsafe static void dtor(DalvanoCpp.Verifone.Vx810* b)
         {
-            boe((std.af*)b, true, 0uL);
+            _Tidy((std.basic_string*)b, true, 0uL);
         }
 
-        internal unsafe static DalvanoCpp.Verifone.Vx810* cnf(DalvanoCpp.Verifone.Vx810* b, DalvanoCpp.Verifone.Vx810* _Right)
+        internal unsafe static DalvanoCpp.Verifone.Vx810* op_Assign(DalvanoCpp.Verifone.Vx810* b, DalvanoCpp.Verifone.Vx810* _Right)
         {
-            doe((std.af*)b, (std.af*)_Right);
+            op_Assign((std.basic_string*)b, (std.basic_string*)_Right);
             return b;
         }
 
-        internal unsafe static void cnh(DalvanoCpp.Verifone.Vx820* b)
+        internal unsafe static void dtor(DalvanoCpp.Verifone.Vx820* b)
         {
-            boe((std.af*)b, true, 0uL);
+            _Tidy((std.basic_string*)b, true, 0uL);
         }
 
-        internal unsafe static DalvanoCpp.Verifone.Vx820* cni(DalvanoCpp.Verifone.Vx820* b, DalvanoCpp.Verifone.Vx820* _Right)
+        internal unsafe static DalvanoCpp.Verifone.Vx820* op_Assign(DalvanoCpp.Verifone.Vx820* b, DalvanoCpp.Verifone.Vx820* _Right)
         {
-            doe((std.af*)b, (std.af*)_Right);
+            op_Assign((std.basic_string*)b, (std.basic_string*)_Right);
             return b;
         }
 
-        internal unsafe static void cnk(DalvanoCpp.Ingenico.IPP320* b)
+        internal unsafe static void dtor(DalvanoCpp.Ingenico.IPP320* b)
         {
-            boe((std.af*)b, true, 0uL);
+            _Tidy((std.basic_string*)b, true, 0uL);
         }
 
-        internal unsafe static DalvanoCpp.Ingenico.IPP320* cnl(DalvanoCpp.Ingenico.IPP320* b, DalvanoCpp.Ingenico.IPP320* _Right)
+        internal unsafe static DalvanoCpp.Ingenico.IPP320* op_Assign(DalvanoCpp.Ingenico.IPP320* b, DalvanoCpp.Ingenico.IPP320* _Right)
         {
-            doe((std.af*)b, (std.af*)_Right);
+            op_Assign((std.basic_string*)b, (std.basic_string*)_Right);
             return b;
         }
 
-        internal unsafe static void cnn(DalvanoCpp.Ingenico.IPP350* b)
+        internal unsafe static void dtor(DalvanoCpp.Ingenico.IPP350* b)
         {
-            boe((std.af*)b, true, 0uL);
+            _Tidy((std.basic_string*)b, true, 0uL);
         }
 
-        internal unsafe static DalvanoCpp.Ingenico.IPP350* cno(DalvanoCpp.Ingenico.IPP350* b, DalvanoCpp.Ingenico.IPP350* _Right)
+        internal unsafe static DalvanoCpp.Ingenico.IPP350* op_Assign(DalvanoCpp.Ingenico.IPP350* b, DalvanoCpp.Ingenico.IPP350* _Right)
         {
-            doe((std.af*)b, (std.af*)_Right);
+            op_Assign((std.basic_string*)b, (std.basic_string*)_Right);
             return b;
         }
 
-        internal unsafe static void cnq(DalvanoCpp.Ingenico.ISC250* b)
+        internal unsafe static void dtor(DalvanoCpp.Ingenico.ISC250* b)
         {
-            boe((std.af*)b, true, 0uL);
+            _Tidy((std.basic_string*)b, true, 0uL);
         }
 
-        internal unsafe static DalvanoCpp.Ingenico.ISC250* cnr(DalvanoCpp.Ingenico.ISC250* b, DalvanoCpp.Ingenico.ISC250* _Right)
+        internal unsafe static DalvanoCpp.Ingenico.ISC250* op_Assign(DalvanoCpp.Ingenico.ISC250* b, DalvanoCpp.Ingenico.ISC250* _Right)
         {
-            doe((std.af*)b, (std.af*)_Right);
+            op_Assign((std.basic_string*)b, (std.basic_string*)_Right);
             return b;
         }
 
-        internal unsafe static void cnt(DalvanoCpp.Ingenico.ISC250i* b)
+        internal unsafe static void dtor(DalvanoCpp.Ingenico.ISC250i* b)
         {
-            boe((std.af*)b, true, 0uL);
+            _Tidy((std.basic_string*)b, true, 0uL);
         }
 
-        internal unsafe static DalvanoCpp.Ingenico.ISC250i* cnu(DalvanoCpp.Ingenico.ISC250i* b, DalvanoCpp.Ingenico.ISC250i* _Right)
+        internal unsafe static DalvanoCpp.Ingenico.ISC250i* op_Assign(DalvanoCpp.Ingenico.ISC250i* b, DalvanoCpp.Ingenico.ISC250i* _Right)
         {
-            doe((std.af*)b, (std.af*)_Right);
+            op_Assign((std.basic_string*)b, (std.basic_string*)_Right);
             return b;
         }
 
@@ -1715,9 +1715,9 @@ namespace d
             return true;
         }
 
-        internal unsafe static void cqq(ComandoVER* b)
+        internal unsafe static void dtor(ComandoVER* b)
         {
-            cqd((ComandoIngenico*)b);
+            dtor((ComandoIngenico*)b);
         }
 
         /// <summary>
@@ -1729,28 +1729,28 @@ namespace d
             return false;
         }
 
-        internal unsafe static void cri(PinpadIngenico* b, std.af* puerto, Configuracion* config, uint maxTiempo)
+        internal unsafe static void ctor(PinpadIngenico* b, std.basic_string* puerto, Configuracion* config, uint maxTiempo)
         {
-            cfh((Pinpad*)b, puerto, config, maxTiempo);
+            ctor((Pinpad*)b, puerto, config, maxTiempo);
         }
 
-        internal unsafe static void crm(PinpadIngenico* b, std.af* modoEntrada, std.af* codigoProc, std.af* codigoAut, std.af* codigoEmisor, std.af* tagsEMV, std.af* resultado, std.af* emvTVR, std.af* emvTSI)
-        {
-        }
-
-        internal unsafe static void crn(PinpadIngenico* b, std.af* numeroSerie, std.af* criptograma)
+        internal unsafe static void crm(PinpadIngenico* b, std.basic_string* modoEntrada, std.basic_string* codigoProc, std.basic_string* codigoAut, std.basic_string* codigoEmisor, std.basic_string* tagsEMV, std.basic_string* resultado, std.basic_string* emvTVR, std.basic_string* emvTSI)
         {
         }
 
-        internal unsafe static void cro(PinpadIngenico* b, std.af* numeroSerie, std.af* llave, std.af* crc32)
+        internal unsafe static void crn(PinpadIngenico* b, std.basic_string* numeroSerie, std.basic_string* criptograma)
         {
         }
 
-        internal unsafe static void crp(PinpadIngenico* b, std.af* numeroSerie)
+        internal unsafe static void cro(PinpadIngenico* b, std.basic_string* numeroSerie, std.basic_string* llave, std.basic_string* crc32)
         {
         }
 
-        internal unsafe static void crq(PinpadIngenico* b, std.af* numeroSerie, std.af* listaBines, std.af* crc32)
+        internal unsafe static void crp(PinpadIngenico* b, std.basic_string* numeroSerie)
+        {
+        }
+
+        internal unsafe static void crq(PinpadIngenico* b, std.basic_string* numeroSerie, std.basic_string* listaBines, std.basic_string* crc32)
         {
         }
 
@@ -1775,14 +1775,14 @@ namespace d
             return b;
         }
 
-        internal unsafe static void cth(ComandoQ8* b)
+        internal unsafe static void dtor(ComandoQ8* b)
         {
-            ctl((ComandoVerifone*)b);
+            dtor((ComandoVerifone*)b);
         }
 
-        internal unsafe static void cto(ComandoZ10* b)
+        internal unsafe static void dtor(ComandoZ10* b)
         {
-            ctl((ComandoVerifone*)b);
+            dtor((ComandoVerifone*)b);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -1807,12 +1807,12 @@ namespace d
             return true;
         }
 
-        internal unsafe static void cup(ComandoENQ* b)
+        internal unsafe static void dtor(ComandoENQ* b)
         {
             ctx((ComandoVerifone*)b);
         }
 
-        internal unsafe static void cus(Comando72* b)
+        internal unsafe static void dtor(Comando72* b)
         {
             ctx((ComandoVerifone*)b);
         }
@@ -1841,9 +1841,9 @@ namespace d
             return false;
         }
 
-        internal unsafe static void cwc(PinpadVerifone* b, std.af* puerto, Configuracion* config, uint maxTiempo)
+        internal unsafe static void ctor(PinpadVerifone* b, std.basic_string* puerto, Configuracion* config, uint maxTiempo)
         {
-            cfh((Pinpad*)b, puerto, config, maxTiempo);
+            ctor((Pinpad*)b, puerto, config, maxTiempo);
         }
 
         internal unsafe static std.hm* cwn(std.hm* b, std.hm* _Right)

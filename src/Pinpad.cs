@@ -10,12 +10,12 @@ namespace d
         /// maxTiempo. A port that does not open or refuses its settings throws IOException, and a
         /// port that was opened is closed first.
         /// </summary>
-        internal unsafe static void cfh(Pinpad* b, std.af* puerto, Configuracion* config, uint maxTiempo)
+        internal unsafe static void ctor(Pinpad* b, std.basic_string* puerto, Configuracion* config, uint maxTiempo)
         {
-            std.af* nombre = (std.af*)((byte*)b + 8);
+            std.basic_string* nombre = (std.basic_string*)((byte*)b + 8);
             // The pad's storage is raw: its name starts empty before it takes the port's.
-            boe(nombre, false, 0uL);
-            doe(nombre, puerto);
+            _Tidy(nombre, false, 0uL);
+            op_Assign(nombre, puerto);
             *(Configuracion*)((byte*)b + 40) = *config;
             *(uint*)((byte*)b + 48) = maxTiempo;
             sbyte* texto = (16 <= *(ulong*)((byte*)nombre + 24)) ? *(sbyte**)nombre : (sbyte*)nombre;

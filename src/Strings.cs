@@ -3,10 +3,10 @@ namespace d
     internal partial class Module1
     {
         /// <summary>
-        /// std.af layout: +0 a 16-byte inline buffer, or a heap pointer once the capacity at +24 is
-        /// 16 or more; +16 the size. A 0 always follows the text.
+        /// std.basic_string layout: +0 a 16-byte inline buffer, or a heap pointer once the capacity
+        /// at +24 is 16 or more; +16 the size. A 0 always follows the text.
         /// </summary>
-        internal unsafe static void boe(std.af* b, bool _Built, ulong _Newsize)
+        internal unsafe static void _Tidy(std.basic_string* b, bool _Built, ulong _Newsize)
         {
             if (_Built && 16 <= *(ulong*)((byte*)b + 24))
             {
@@ -19,7 +19,7 @@ namespace d
             *((sbyte*)b + _Newsize) = 0;
         }
 
-        internal unsafe static void bra(std.af* b, std.af* _Right)
+        internal unsafe static void _Assign_rv(std.basic_string* b, std.basic_string* _Right)
         {
             *b = *_Right;
             *(ulong*)((byte*)_Right + 24) = 15uL;
@@ -30,7 +30,7 @@ namespace d
         /// <summary>
         /// A capacity below 16, zero included, is the inline buffer with room for 15 chars.
         /// </summary>
-        internal unsafe static std.af* bod(std.af* b, std.af* _Right, ulong _Roff, ulong _Count)
+        internal unsafe static std.basic_string* assign(std.basic_string* b, std.basic_string* _Right, ulong _Roff, ulong _Count)
         {
             ulong num = *(ulong*)((byte*)_Right + 16) - _Roff;
             num = (_Count < num) ? _Count : num;
@@ -58,25 +58,25 @@ namespace d
             return b;
         }
 
-        internal unsafe static DalvanoCpp.Excepcion* cmn(DalvanoCpp.Excepcion* b, DalvanoCpp.Excepcion* _Right)
+        internal unsafe static DalvanoCpp.Excepcion* op_Assign(DalvanoCpp.Excepcion* b, DalvanoCpp.Excepcion* _Right)
         {
-            doe((std.af*)b, (std.af*)_Right);
+            op_Assign((std.basic_string*)b, (std.basic_string*)_Right);
             return b;
         }
 
-        internal unsafe static void cqd(ComandoIngenico* b)
+        internal unsafe static void dtor(ComandoIngenico* b)
         {
-            boe((std.af*)b, true, 0uL);
+            _Tidy((std.basic_string*)b, true, 0uL);
         }
 
-        internal unsafe static void ctl(ComandoVerifone* b)
+        internal unsafe static void dtor(ComandoVerifone* b)
         {
-            boe((std.af*)b, true, 0uL);
+            _Tidy((std.basic_string*)b, true, 0uL);
         }
 
         internal unsafe static void ctx(ComandoVerifone* b)
         {
-            ctl(b);
+            dtor(b);
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace std
 {
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ae { }
-    [StructLayout(LayoutKind.Sequential, Size = 32)] [NativeCppClass] internal struct af { }
+    [StructLayout(LayoutKind.Sequential, Size = 32)] [NativeCppClass] internal struct basic_string { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ag { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ah { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ai { }

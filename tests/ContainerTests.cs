@@ -107,22 +107,22 @@ namespace d.Tests
             Module1.byt(&fn);
         }
 
-        private static std.ee Ee(std.af* element) => *(std.ee*)&element;
+        private static std.ee Ee(std.basic_string* element) => *(std.ee*)&element;
 
         [Fact]
         public void CopiesTakeTheirSource()
         {
-            std.af* strings = stackalloc std.af[4];
+            std.basic_string* strings = stackalloc std.basic_string[4];
             Text.Set(strings, "first");
             Text.Set(strings + 1, "a second string, on the heap");
             std.ee end = default;
             Module1.bxl(&end, Ee(strings), Ee(strings + 2), Ee(strings + 2));
-            Assert.True(*(std.af**)&end == strings + 4);
+            Assert.True(*(std.basic_string**)&end == strings + 4);
             Assert.Equal("first", Text.Get(strings + 2));
             Assert.Equal("a second string, on the heap", Text.Get(strings + 3));
             for (int i = 0; i < 4; i++)
             {
-                Module1.boc(strings + i);
+                Module1.dtor(strings + i);
             }
             std.ew._Grp_t* groups = stackalloc std.ew._Grp_t[4];
             for (long i = 0; i < 4; i++)

@@ -59,24 +59,24 @@ namespace d.Tests
 
         private static void SetUp(int kind, Pinpad* pad, string port, Configuracion config, uint maxTiempo)
         {
-            std.af name = default;
+            std.basic_string name = default;
             Text.Set(&name, port);
             try
             {
-                if (kind == 0) Module1.bns((PinpadDalvano*)pad, &name, &config, maxTiempo);
-                else if (kind == 1) Module1.cri((PinpadIngenico*)pad, &name, &config, maxTiempo);
-                else Module1.cwc((PinpadVerifone*)pad, &name, &config, maxTiempo);
+                if (kind == 0) Module1.ctor((PinpadDalvano*)pad, &name, &config, maxTiempo);
+                else if (kind == 1) Module1.ctor((PinpadIngenico*)pad, &name, &config, maxTiempo);
+                else Module1.ctor((PinpadVerifone*)pad, &name, &config, maxTiempo);
             }
             finally
             {
-                Module1.boc(&name);
+                Module1.dtor(&name);
             }
         }
 
         private static void Close(Pinpad* pad)
         {
             Module1.CloseHandle(*(void**)pad);
-            Module1.boc((std.af*)((byte*)pad + 8));
+            Module1.dtor((std.basic_string*)((byte*)pad + 8));
         }
 
         [Fact]
@@ -90,7 +90,7 @@ namespace d.Tests
                     SetUp(kind, &pad, pty.Name, Config(9600u, 8, 0, 0), 3000u);
                     pty.Read();
                     Assert.True(*(void**)&pad != (void*)(-1));
-                    Assert.Equal(pty.Name, Text.Get((std.af*)((byte*)&pad + 8)));
+                    Assert.Equal(pty.Name, Text.Get((std.basic_string*)((byte*)&pad + 8)));
                     Assert.Equal(9600u, *(uint*)((byte*)&pad + 40));
                     Assert.Equal(8, ((byte*)&pad)[44]);
                     Assert.Equal(3000u, *(uint*)((byte*)&pad + 48));
@@ -103,16 +103,16 @@ namespace d.Tests
             // Storage as @new hands it over, still holding an earlier text's block and capacity.
             using (Pty pty = new Pty())
             {
-                std.af earlier = default;
+                std.basic_string earlier = default;
                 Text.Set(&earlier, "an earlier text, on the heap");
                 Pinpad* raw = (Pinpad*)Module1.@new(56uL);
-                *(std.af*)((byte*)raw + 8) = earlier;
+                *(std.basic_string*)((byte*)raw + 8) = earlier;
                 SetUp(2, raw, pty.Name, Config(9600u, 8, 0, 0), 3000u);
                 Assert.Equal("an earlier text, on the heap", Text.Get(&earlier));
-                Assert.Equal(pty.Name, Text.Get((std.af*)((byte*)raw + 8)));
+                Assert.Equal(pty.Name, Text.Get((std.basic_string*)((byte*)raw + 8)));
                 Close(raw);
                 Module1.delete(raw);
-                Module1.boc(&earlier);
+                Module1.dtor(&earlier);
             }
         }
 
@@ -151,7 +151,7 @@ namespace d.Tests
                 Assert.Contains(pty.Name, refused.Message);
                 Assert.True(*(void**)pad == (void*)(-1));
             }
-            Module1.boc((std.af*)((byte*)pad + 8));
+            Module1.dtor((std.basic_string*)((byte*)pad + 8));
         }
     }
 }

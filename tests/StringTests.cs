@@ -3,11 +3,12 @@ using Xunit;
 namespace d.Tests
 {
     /// <summary>
-    /// Writes and reads std.af in its layout: inline below 16 chars, else a block from @new.
+    /// Writes and reads std.basic_string in its layout: inline below 16 chars, else a block from
+    /// @new.
     /// </summary>
     internal static unsafe class Text
     {
-        internal static void Set(std.af* s, string text)
+        internal static void Set(std.basic_string* s, string text)
         {
             bool onHeap = text.Length >= 16;
             sbyte* ptr = onHeap ? (sbyte*)Module1.@new((ulong)text.Length + 1) : (sbyte*)s;
@@ -24,11 +25,11 @@ namespace d.Tests
             *(ulong*)((byte*)s + 24) = onHeap ? (ulong)text.Length : 15uL;
         }
 
-        internal static bool OnHeap(std.af* s) => *(ulong*)((byte*)s + 24) >= 16;
+        internal static bool OnHeap(std.basic_string* s) => *(ulong*)((byte*)s + 24) >= 16;
 
-        internal static sbyte* Data(std.af* s) => OnHeap(s) ? *(sbyte**)s : (sbyte*)s;
+        internal static sbyte* Data(std.basic_string* s) => OnHeap(s) ? *(sbyte**)s : (sbyte*)s;
 
-        internal static string Get(std.af* s)
+        internal static string Get(std.basic_string* s)
         {
             int size = (int)*(ulong*)((byte*)s + 16);
             Assert.Equal(0, Data(s)[size]);
@@ -45,16 +46,16 @@ namespace d.Tests
         [InlineData(Long)]
         public void CopyMoveAndTeardown(string text)
         {
-            std.af a = default, b = default, c = default;
+            std.basic_string a = default, b = default, c = default;
             Text.Set(&a, text);
-            Module1.doe(&b, &a);
+            Module1.op_Assign(&b, &a);
             Assert.Equal(text, Text.Get(&b));
             Assert.True(Text.Data(&a) != Text.Data(&b));
-            Module1.bos(&c, &b);
+            Module1.assign(&c, &b);
             Assert.Equal(text, Text.Get(&c));
             Assert.Equal("", Text.Get(&b));
-            Module1.boc(&a);
-            Module1.boc(&c);
+            Module1.dtor(&a);
+            Module1.dtor(&c);
             Assert.Equal("", Text.Get(&a));
             Assert.False(Text.OnHeap(&c));
         }
@@ -62,50 +63,50 @@ namespace d.Tests
         [Fact]
         public void SelfAssignmentEmptyTextsAndResizingKeepTheText()
         {
-            std.af a = default, b = default, empty = default;
+            std.basic_string a = default, b = default, empty = default;
             Text.Set(&a, Long);
-            Module1.doe(&a, &a);
-            Module1.bos(&a, &a);
+            Module1.op_Assign(&a, &a);
+            Module1.assign(&a, &a);
             Assert.Equal(Long, Text.Get(&a));
-            Module1.doe(&b, &empty);
+            Module1.op_Assign(&b, &empty);
             Assert.Equal("", Text.Get(&b));
             Text.Set(&b, "short");
-            Module1.doe(&b, &a);
+            Module1.op_Assign(&b, &a);
             Assert.Equal(Long, Text.Get(&b));
             Text.Set(&empty, "tiny");
-            Module1.doe(&b, &empty);
+            Module1.op_Assign(&b, &empty);
             Assert.Equal("tiny", Text.Get(&b));
-            Module1.boc(&a);
-            Module1.boc(&b);
+            Module1.dtor(&a);
+            Module1.dtor(&b);
         }
 
         [Fact]
         public void ModelsAndErrorsCopyAndTearDownTheirText()
         {
-            std.af source = default;
-            std.af* copies = stackalloc std.af[8];
+            std.basic_string source = default;
+            std.basic_string* copies = stackalloc std.basic_string[8];
             Text.Set(&source, Long);
-            Module1.cnc((DalvanoCpp.PinpadGenerica*)copies, (DalvanoCpp.PinpadGenerica*)&source);
-            Module1.cnf((DalvanoCpp.Verifone.Vx810*)(copies + 1), (DalvanoCpp.Verifone.Vx810*)&source);
-            Module1.cni((DalvanoCpp.Verifone.Vx820*)(copies + 2), (DalvanoCpp.Verifone.Vx820*)&source);
-            Module1.cnl((DalvanoCpp.Ingenico.IPP320*)(copies + 3), (DalvanoCpp.Ingenico.IPP320*)&source);
-            Module1.cno((DalvanoCpp.Ingenico.IPP350*)(copies + 4), (DalvanoCpp.Ingenico.IPP350*)&source);
-            Module1.cnr((DalvanoCpp.Ingenico.ISC250*)(copies + 5), (DalvanoCpp.Ingenico.ISC250*)&source);
-            Module1.cnu((DalvanoCpp.Ingenico.ISC250i*)(copies + 6), (DalvanoCpp.Ingenico.ISC250i*)&source);
-            Module1.cms((DalvanoCpp.Exception*)(copies + 7), (DalvanoCpp.Exception*)&source);
+            Module1.op_Assign((DalvanoCpp.PinpadGenerica*)copies, (DalvanoCpp.PinpadGenerica*)&source);
+            Module1.op_Assign((DalvanoCpp.Verifone.Vx810*)(copies + 1), (DalvanoCpp.Verifone.Vx810*)&source);
+            Module1.op_Assign((DalvanoCpp.Verifone.Vx820*)(copies + 2), (DalvanoCpp.Verifone.Vx820*)&source);
+            Module1.op_Assign((DalvanoCpp.Ingenico.IPP320*)(copies + 3), (DalvanoCpp.Ingenico.IPP320*)&source);
+            Module1.op_Assign((DalvanoCpp.Ingenico.IPP350*)(copies + 4), (DalvanoCpp.Ingenico.IPP350*)&source);
+            Module1.op_Assign((DalvanoCpp.Ingenico.ISC250*)(copies + 5), (DalvanoCpp.Ingenico.ISC250*)&source);
+            Module1.op_Assign((DalvanoCpp.Ingenico.ISC250i*)(copies + 6), (DalvanoCpp.Ingenico.ISC250i*)&source);
+            Module1.op_Assign((DalvanoCpp.Exception*)(copies + 7), (DalvanoCpp.Exception*)&source);
             for (int i = 0; i < 8; i++)
             {
                 Assert.Equal(Long, Text.Get(copies + i));
             }
-            Module1.cnb((DalvanoCpp.PinpadGenerica*)copies);
-            Module1.cne((DalvanoCpp.Verifone.Vx810*)(copies + 1));
-            Module1.cnh((DalvanoCpp.Verifone.Vx820*)(copies + 2));
-            Module1.cnk((DalvanoCpp.Ingenico.IPP320*)(copies + 3));
-            Module1.cnn((DalvanoCpp.Ingenico.IPP350*)(copies + 4));
-            Module1.cnq((DalvanoCpp.Ingenico.ISC250*)(copies + 5));
-            Module1.cnt((DalvanoCpp.Ingenico.ISC250i*)(copies + 6));
-            Module1.boc(copies + 7);
-            Module1.boc(&source);
+            Module1.dtor((DalvanoCpp.PinpadGenerica*)copies);
+            Module1.dtor((DalvanoCpp.Verifone.Vx810*)(copies + 1));
+            Module1.dtor((DalvanoCpp.Verifone.Vx820*)(copies + 2));
+            Module1.dtor((DalvanoCpp.Ingenico.IPP320*)(copies + 3));
+            Module1.dtor((DalvanoCpp.Ingenico.IPP350*)(copies + 4));
+            Module1.dtor((DalvanoCpp.Ingenico.ISC250*)(copies + 5));
+            Module1.dtor((DalvanoCpp.Ingenico.ISC250i*)(copies + 6));
+            Module1.dtor(copies + 7);
+            Module1.dtor(&source);
             for (int i = 0; i < 8; i++)
             {
                 Assert.Equal("", Text.Get(copies + i));
@@ -116,16 +117,16 @@ namespace d.Tests
         [Fact]
         public void CommandsReleaseTheirTextAndAnswerTheirChecks()
         {
-            std.af* frames = stackalloc std.af[5];
+            std.basic_string* frames = stackalloc std.basic_string[5];
             for (int i = 0; i < 5; i++)
             {
                 Text.Set(frames + i, Long);
             }
-            Module1.cqq((ComandoVER*)frames);
-            Module1.cth((ComandoQ8*)(frames + 1));
-            Module1.cto((ComandoZ10*)(frames + 2));
-            Module1.cup((ComandoENQ*)(frames + 3));
-            Module1.cus((Comando72*)(frames + 4));
+            Module1.dtor((ComandoVER*)frames);
+            Module1.dtor((ComandoQ8*)(frames + 1));
+            Module1.dtor((ComandoZ10*)(frames + 2));
+            Module1.dtor((ComandoENQ*)(frames + 3));
+            Module1.dtor((Comando72*)(frames + 4));
             for (int i = 0; i < 5; i++)
             {
                 Assert.Equal("", Text.Get(frames + i));
