@@ -8,50 +8,50 @@ namespace d
         internal static std._Not_a_node_tag aep;
 
         /// <summary>
-        /// Frees the block held by the container's first pointer and nulls it. btz, bvf and bvk
-        /// come here for their one-pointer containers.
+        /// Frees the block held by the container's first pointer and nulls it. The _Tidy of eo, ez
+        /// and fc come here for their one-pointer containers.
         /// </summary>
-        internal unsafe static void brh(std.dc* b)
+        internal unsafe static void _Tidy(std.dc* b)
         {
             delete(*(void**)b);
             *(void**)b = null;
         }
 
-        internal unsafe static void btz(std.eo* b)
+        internal unsafe static void _Tidy(std.eo* b)
         {
-            brh((std.dc*)b);
+            _Tidy((std.dc*)b);
         }
 
-        internal unsafe static void bvf(std.ez* b)
+        internal unsafe static void _Tidy(std.ez* b)
         {
-            brh((std.dc*)b);
+            _Tidy((std.dc*)b);
         }
 
-        internal unsafe static void bvk(std.fc* b)
+        internal unsafe static void _Tidy(std.fc* b)
         {
-            brh((std.dc*)b);
+            _Tidy((std.dc*)b);
         }
 
         /// <summary>
         /// Byte vector layout (ao, fn, hq): +0 first, +8 last, +16 end of the block.
         /// </summary>
-        internal unsafe static void cgd(std.ao* b)
+        internal unsafe static void _Tidy(std.ao* b)
         {
-            brh((std.dc*)b);
+            _Tidy((std.dc*)b);
             *(void**)((byte*)b + 8) = null;
             *(void**)((byte*)b + 16) = null;
         }
 
-        internal unsafe static void byu(std.fn* b)
+        internal unsafe static void _Tidy(std.fn* b)
         {
-            cgd((std.ao*)b);
+            _Tidy((std.ao*)b);
         }
 
         /// <summary>
         /// The vector's bytes become [_First, _Last). A new block is taken only when the range does
-        /// not fit in the one held. cwv, byw, ces and cwo assign through here.
+        /// not fit in the one held. The other _Assign, ces and op_Assign assign through here.
         /// </summary>
-        internal unsafe static void cer(std.fn* b, sbyte* _First, sbyte* _Last, std.forward_iterator_tag __unnamed003)
+        internal unsafe static void _Assign(std.fn* b, sbyte* _First, sbyte* _Last, std.forward_iterator_tag __unnamed003)
         {
             ulong num = (ulong)(_Last - _First);
             sbyte* ptr = *(sbyte**)b;
@@ -68,25 +68,25 @@ namespace d
 
         internal unsafe static void ces(std.fn* b, sbyte* _First, sbyte* _Last, std.forward_iterator_tag __unnamed003)
         {
-            cer(b, _First, _Last, __unnamed003);
+            _Assign(b, _First, _Last, __unnamed003);
         }
 
-        internal unsafe static void byw(std.fn* b, std.ap _First, std.ap _Last, std.forward_iterator_tag __unnamed003)
+        internal unsafe static void _Assign(std.fn* b, std.ap _First, std.ap _Last, std.forward_iterator_tag __unnamed003)
         {
-            cer(b, *(sbyte**)(&_First), *(sbyte**)(&_Last), __unnamed003);
+            _Assign(b, *(sbyte**)(&_First), *(sbyte**)(&_Last), __unnamed003);
         }
 
-        internal unsafe static void cwv(std.ao* b, std.ap _First, std.ap _Last, std.forward_iterator_tag __unnamed003)
+        internal unsafe static void _Assign(std.ao* b, std.ap _First, std.ap _Last, std.forward_iterator_tag __unnamed003)
         {
-            cer((std.fn*)b, *(sbyte**)(&_First), *(sbyte**)(&_Last), __unnamed003);
+            _Assign((std.fn*)b, *(sbyte**)(&_First), *(sbyte**)(&_Last), __unnamed003);
         }
 
-        internal unsafe static void cwo(std.hq* b, std.hq* _Right)
+        internal unsafe static void op_Assign(std.hq* b, std.hq* _Right)
         {
-            cer((std.fn*)b, *(sbyte**)_Right, *(sbyte**)((byte*)_Right + 8), default(std.forward_iterator_tag));
+            _Assign((std.fn*)b, *(sbyte**)_Right, *(sbyte**)((byte*)_Right + 8), default(std.forward_iterator_tag));
         }
 
-        internal unsafe static void ckq(std.gg* b, std.gg* _Right)
+        internal unsafe static void op_Assign(std.gg* b, std.gg* _Right)
         {
             *(void**)b = *(void**)_Right;
         }
@@ -95,7 +95,7 @@ namespace d
         /// Assigns each string of [_First, _Last) over _Dest onwards and writes the end of the
         /// destination into b.
         /// </summary>
-        internal unsafe static std.ee* bxl(std.ee* b, std.ee _First, std.ee _Last, std.ee _Dest, std._Nonscalar_ptr_iterator_tag __unnamed004)
+        internal unsafe static std.ee* _Copy_impl(std.ee* b, std.ee _First, std.ee _Last, std.ee _Dest, std._Nonscalar_ptr_iterator_tag __unnamed004)
         {
             std.basic_string* ptr = *(std.basic_string**)(&_First);
             std.basic_string* dest = *(std.basic_string**)(&_Dest);
@@ -108,7 +108,7 @@ namespace d
             return b;
         }
 
-        internal unsafe static std.ew._Grp_t* byp(std.ew._Grp_t* _First, std.ew._Grp_t* _Last, std.ew._Grp_t* _Dest, std.fe* _Al, std._Nonscalar_ptr_iterator_tag __unnamed004)
+        internal unsafe static std.ew._Grp_t* _Uninit_copy(std.ew._Grp_t* _First, std.ew._Grp_t* _Last, std.ew._Grp_t* _Dest, std.fe* _Al, std._Nonscalar_ptr_iterator_tag __unnamed004)
         {
             for (; _First != _Last; _First++)
             {
@@ -119,34 +119,34 @@ namespace d
         }
 
         /// <summary>
-        /// Set of unsigned ints (ho): +0 the root node, +8 the count. A node (hy) holds +0 left, +8
-        /// parent, +16 right and the value at +28. c gets the node holding *_Val at +0, and at +8
-        /// whether it was inserted now.
+        /// Set of unsigned ints (_Tree): +0 the root node, +8 the count. A node (_Tree_node) holds +0
+        /// left, +8 parent, +16 right and the value at +28. c gets the node holding *_Val at +0, and
+        /// at +8 whether it was inserted now.
         /// </summary>
-        internal unsafe static void cia(std.ho* b, std.hn* c, bool _Leftish, uint* _Val, std._Not_a_node_tag _Newnode)
+        internal unsafe static void _Insert_nohint(std._Tree* b, std.pair* c, bool _Leftish, uint* _Val, std._Not_a_node_tag _Newnode)
         {
-            std.hy** link = (std.hy**)b;
-            std.hy* parent = null;
+            std._Tree_node** link = (std._Tree_node**)b;
+            std._Tree_node* parent = null;
             while (*link != null)
             {
                 uint num = *(uint*)((byte*)(*link) + 28);
                 if (num == *_Val)
                 {
-                    *(std.hy**)c = *link;
+                    *(std._Tree_node**)c = *link;
                     *(bool*)((byte*)c + 8) = false;
                     return;
                 }
                 parent = *link;
-                link = (std.hy**)((byte*)parent + ((*_Val < num) ? 0 : 16));
+                link = (std._Tree_node**)((byte*)parent + ((*_Val < num) ? 0 : 16));
             }
-            std.hy* node = cid(1uL, null);
+            std._Tree_node* node = _Allocate(1uL, (std._Tree_node*)null);
             *(void**)node = null;
-            *(std.hy**)((byte*)node + 8) = parent;
+            *(std._Tree_node**)((byte*)node + 8) = parent;
             *(void**)((byte*)node + 16) = null;
             *(uint*)((byte*)node + 28) = *_Val;
             *link = node;
             *(ulong*)((byte*)b + 8) += 1;
-            *(std.hy**)c = node;
+            *(std._Tree_node**)c = node;
             *(bool*)((byte*)c + 8) = true;
         }
     }

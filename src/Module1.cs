@@ -715,20 +715,20 @@ namespace d
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool bow(std.bw* b, std.bw* _Right)
+        internal unsafe static bool op_Equality(std.bw* b, std.bw* _Right)
         {
             // Equality compares only the stored pointers, so two items are equal exactly when they
             // refer to the same node.
             return *(void**)b == *(void**)_Right;
         }
 
-        internal unsafe static std.cj* boy(std.cj* b, std.cf* _Pnode, std.ck* _Plist)
+        internal unsafe static std.cj* ctor(std.cj* b, std.cf* _Pnode, std.ck* _Plist)
         {
             *(std.cf**)b = _Pnode;
             return b;
         }
 
-        internal unsafe static void bpi(std.co* b, std.cf** _Ptr)
+        internal unsafe static void destroy(std.co* b, std.cf** _Ptr)
         {
         }
 
@@ -736,7 +736,7 @@ namespace d
         /// Allocates raw storage for _Count elements of 96 bytes each without constructing them. A
         /// zero count returns null without allocating.
         /// </summary>
-        internal unsafe static std.cf* bpj(ulong _Count, std.cf* __unnamed001)
+        internal unsafe static std.cf* _Allocate(ulong _Count, std.cf* __unnamed001)
         {
             void* result = null;
             if (_Count != 0L)
@@ -801,39 +801,39 @@ namespace d
             return c;
         }
 
-        internal unsafe static void bqv(std.dc* b)
+        internal unsafe static void dtor(std.dc* b)
         {
-            brh(b);
+            _Tidy(b);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool bqx(std.cs* b, std.cs* _Right)
+        internal unsafe static bool op_Equality(std.cs* b, std.cs* _Right)
         {
             return *(void**)b == *(void**)_Right;
         }
 
-        internal unsafe static void bqy(std.de* b)
+        internal unsafe static void dtor(std.de* b)
         {
             delete(*(void**)b);
         }
 
-        internal unsafe static void bqz(std.cg* b)
+        internal unsafe static void dtor(std.cg* b)
         {
             delete(*(void**)b);
         }
 
-        internal unsafe static void brm(std.cn* b, std.cf* _Pnode)
+        internal unsafe static void _Freenode(std.cn* b, std.cf* _Pnode)
         {
             delete(_Pnode);
         }
 
-        internal unsafe static std.dq* brs(std.dq* b, std.dh* _Pnode, std.dp* _Plist)
+        internal unsafe static std.dq* ctor(std.dq* b, std.dh* _Pnode, std.dp* _Plist)
         {
             *(std.dh**)b = _Pnode;
             return b;
         }
 
-        internal unsafe static void bsc(std.ds* b, std.dh** _Ptr)
+        internal unsafe static void destroy(std.ds* b, std.dh** _Ptr)
         {
         }
 
@@ -841,7 +841,7 @@ namespace d
         /// Same allocation pattern for 72-byte elements. 256204778801521550 is the largest count
         /// for which _Count * 72 does not overflow 64 bits, and a count of 0 yields null.
         /// </summary>
-        internal unsafe static std.dh* bsd(ulong _Count, std.dh* __unnamed001)
+        internal unsafe static std.dh* _Allocate(ulong _Count, std.dh* __unnamed001)
         {
             void* result = null;
             if (_Count != 0L)
@@ -875,12 +875,12 @@ namespace d
             return b;
         }
 
-        internal unsafe static void bts(std.eo* b)
+        internal unsafe static void dtor(std.eo* b)
         {
-            btz(b);
+            _Tidy(b);
         }
 
-        internal unsafe static std.ae* bua(std.ae* b, sbyte* _Parg, std._Container_base0* _Pstring)
+        internal unsafe static std.ae* ctor(std.ae* b, sbyte* _Parg, std._Container_base0* _Pstring)
         {
             *(sbyte**)b = _Parg;
             return b;
@@ -912,29 +912,29 @@ namespace d
             return num;
         }
 
-        internal unsafe static void buz(std.ez* b)
+        internal unsafe static void dtor(std.ez* b)
         {
-            bvf(b);
+            _Tidy(b);
         }
 
-        internal unsafe static void bvd(std.fb* b)
+        internal unsafe static void dtor(std.fb* b)
         {
-            bvk((std.fc*)b);
+            _Tidy((std.fc*)b);
         }
 
-        internal unsafe static void bvh(std.fc* b)
+        internal unsafe static void dtor(std.fc* b)
         {
-            bvk(b);
+            _Tidy(b);
         }
 
-        internal unsafe static void bvp(uint* _First, uint* _Last, std.ff* _Al)
+        internal unsafe static void _Destroy_range(uint* _First, uint* _Last, std.ff* _Al)
         {
         }
 
-        internal unsafe static std.ee* bxl(std.ee* b, std.ee _First, std.ee _Last, std.ee _Dest)
+        internal unsafe static std.ee* _Copy_impl(std.ee* b, std.ee _First, std.ee _Last, std.ee _Dest)
         {
             std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-            bxl(b, _First, _Last, _Dest, tag);
+            _Copy_impl(b, _First, _Last, _Dest, tag);
             return b;
         }
 
@@ -952,10 +952,10 @@ namespace d
             return _Ch == 95 || @is(bxu(b), 263, _Ch);
         }
 
-        internal unsafe static std.ew._Grp_t* byi(std.ew._Grp_t* _First, std.ew._Grp_t* _Last, std.ew._Grp_t* _Dest, std.fe* _Al)
+        internal unsafe static std.ew._Grp_t* _Uninitialized_copy(std.ew._Grp_t* _First, std.ew._Grp_t* _Last, std.ew._Grp_t* _Dest, std.fe* _Al)
         {
             std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-            return byp(_First, _Last, _Dest, _Al, tag);
+            return _Uninit_copy(_First, _Last, _Dest, _Al, tag);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -964,15 +964,15 @@ namespace d
             return tolower(bxu(*(std.eq**)b), _E1) == tolower(bxu(*(std.eq**)b), _E2);
         }
 
-        internal unsafe static void byt(std.fn* b)
+        internal unsafe static void dtor(std.fn* b)
         {
-            byu(b);
+            _Tidy(b);
         }
 
-        internal unsafe static void byw(std.fn* b, std.ap _First, std.ap _Last)
+        internal unsafe static void assign(std.fn* b, std.ap _First, std.ap _Last)
         {
             std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-            byw(b, _First, _Last, tag);
+            _Assign(b, _First, _Last, tag);
         }
 
         /// <summary>
@@ -1027,7 +1027,7 @@ namespace d
             return b;
         }
 
-        internal unsafe static void cat(std.gh* b)
+        internal unsafe static void dtor(std.gh* b)
         {
             delete(*(void**)b);
         }
@@ -1044,23 +1044,23 @@ namespace d
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool cba(std.gb* b, std.gb* _Right)
+        internal unsafe static bool op_Equality(std.gb* b, std.gb* _Right)
         {
             return *(void**)b == *(void**)_Right;
         }
 
-        internal unsafe static void cbe(std.go* b, std.gn* _Pnode)
+        internal unsafe static void _Freenode(std.go* b, std.gn* _Pnode)
         {
             delete(_Pnode);
         }
 
-        internal unsafe static std.gr* cbf(std.gr* b, std.gn* _Pnode, std.gq* _Plist)
+        internal unsafe static std.gr* ctor(std.gr* b, std.gn* _Pnode, std.gq* _Plist)
         {
             *(std.gn**)b = _Pnode;
             return b;
         }
 
-        internal unsafe static std.gt* cbk(std.gt* b, std.gl* _Pnode, std.gu* _Plist)
+        internal unsafe static std.gt* ctor(std.gt* b, std.gl* _Pnode, std.gu* _Plist)
         {
             *(std.gl**)b = _Pnode;
             return b;
@@ -1070,7 +1070,7 @@ namespace d
         /// Same pattern for 64-byte elements. 288230376151711743 is 2^58 - 1, so _Count * 64 stays
         /// below 2^64. A count of 0 yields null.
         /// </summary>
-        internal unsafe static std.gn* cbo(ulong _Count, std.gn* __unnamed001)
+        internal unsafe static std.gn* _Allocate(ulong _Count, std.gn* __unnamed001)
         {
             void* result = null;
             if (_Count != 0L)
@@ -1095,7 +1095,7 @@ namespace d
             _Xregex_error(_Err);
         }
 
-        internal unsafe static void cci(std.gz* b, std.gl** _Ptr)
+        internal unsafe static void destroy(std.gz* b, std.gl** _Ptr)
         {
         }
 
@@ -1103,7 +1103,7 @@ namespace d
         /// Same pattern for 80-byte elements. 230584300921369395 is the largest count for which
         /// _Count * 80 fits in 64 bits. A count of 0 yields null.
         /// </summary>
-        internal unsafe static std.gl* ccj(ulong _Count, std.gl* __unnamed001)
+        internal unsafe static std.gl* _Allocate(ulong _Count, std.gl* __unnamed001)
         {
             void* result = null;
             if (_Count != 0L)
@@ -1198,10 +1198,10 @@ namespace d
             return tolower(bxu(*(std.eq**)b), _E1) == tolower(bxu(*(std.eq**)b), _E2);
         }
 
-        internal unsafe static void cer(std.fn* b, sbyte* _First, sbyte* _Last)
+        internal unsafe static void assign(std.fn* b, sbyte* _First, sbyte* _Last)
         {
             std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-            cer(b, _First, _Last, tag);
+            _Assign(b, _First, _Last, tag);
         }
 
         internal unsafe static void ces(std.fn* b, sbyte* _First, sbyte* _Last)
@@ -1210,41 +1210,41 @@ namespace d
             ces(b, _First, _Last, tag);
         }
 
-        internal unsafe static void cfp(std.ao* b)
+        internal unsafe static void dtor(std.ao* b)
         {
-            cgd(b);
+            _Tidy(b);
         }
 
-        internal unsafe static std.hn* cfr(std.bs* b, std.hn* c, uint* _Val)
+        internal unsafe static std.pair* insert(std.set* b, std.pair* c, uint* _Val)
         {
-            cia((std.ho*)b, c, false, _Val, aep);
+            _Insert_nohint((std._Tree*)b, c, false, _Val, aep);
             return c;
         }
 
-        internal unsafe static std.hg* cft(std.ho* b, std.hg* c)
+        internal unsafe static std.hg* cft(std._Tree* b, std.hg* c)
         {
             *(void**)c = *(void**)b;
             return c;
         }
 
-        internal unsafe static void cfz(std.hr* b)
+        internal unsafe static void dtor(std.hr* b)
         {
             delete(*(void**)b);
         }
 
-        internal unsafe static void cga(std.hs* b)
+        internal unsafe static void dtor(std.hs* b)
         {
             delete(*(void**)b);
         }
 
-        internal unsafe static void cgb(std.ht* b)
+        internal unsafe static void dtor(std.ht* b)
         {
             delete(*(void**)b);
         }
 
-        internal unsafe static std.hn* cgf(std.ho* b, std.hn* c, uint* _Val)
+        internal unsafe static std.pair* insert(std._Tree* b, std.pair* c, uint* _Val)
         {
-            cia(b, c, false, _Val, aep);
+            _Insert_nohint(b, c, false, _Val, aep);
             return c;
         }
 
@@ -1255,74 +1255,74 @@ namespace d
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool cgj(std.hg* b, std.hg* _Right)
+        internal unsafe static bool op_Equality(std.hg* b, std.hg* _Right)
         {
             return *(void**)b == *(void**)_Right;
         }
 
-        internal unsafe static std.il* cgl(std.hq* b, std.il* c)
+        internal unsafe static std.il* begin(std.hq* b, std.il* c)
         {
             *(void**)c = *(void**)b;
             return c;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool cgp(std.he* b, std.he* _Right)
+        internal unsafe static bool op_Equality(std.he* b, std.he* _Right)
         {
             return *(void**)b == *(void**)_Right;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool cgq(std.hf* b, std.hf* _Right)
+        internal unsafe static bool op_Equality(std.hf* b, std.hf* _Right)
         {
             return *(void**)b == *(void**)_Right;
         }
 
-        internal unsafe static void cgu(std.hz* b, std.hy* _Pnode)
+        internal unsafe static void _Freenode(std.hz* b, std._Tree_node* _Pnode)
         {
             delete(_Pnode);
         }
 
-        internal unsafe static std.ii* cgy(std.ii* b, std.hy* _Pnode, std.ih* _Plist)
+        internal unsafe static std.ii* ctor(std.ii* b, std._Tree_node* _Pnode, std.ih* _Plist)
         {
-            *(std.hy**)b = _Pnode;
+            *(std._Tree_node**)b = _Pnode;
             return b;
         }
 
-        internal unsafe static void chb(std.io* b, std.im* _Pnode)
+        internal unsafe static void _Freenode(std.io* b, std.im* _Pnode)
         {
             delete(_Pnode);
         }
 
-        internal unsafe static std.hh* chc(std.ao* b, std.hh* c)
+        internal unsafe static std.hh* begin(std.ao* b, std.hh* c)
         {
             *(void**)c = *(void**)b;
             return c;
         }
 
-        internal unsafe static std.iq* chr(std.iq* b, std.ie* _Pnode, std.iw* _Plist)
+        internal unsafe static std.iq* ctor(std.iq* b, std.ie* _Pnode, std.iw* _Plist)
         {
             *(std.ie**)b = _Pnode;
             return b;
         }
 
-        internal unsafe static std.it* chs(std.it* b, std.im* _Pnode, std.iy* _Plist)
+        internal unsafe static std.it* ctor(std.it* b, std.im* _Pnode, std.iy* _Plist)
         {
             *(std.im**)b = _Pnode;
             return b;
         }
 
-        internal unsafe static std.ja* chz(std.ja* b, byte* _Parg, std._Container_base0* _Pvector)
+        internal unsafe static std.ja* ctor(std.ja* b, byte* _Parg, std._Container_base0* _Pvector)
         {
             *(byte**)b = _Parg;
             return b;
         }
 
-        internal unsafe static void cib(std.iu* b, std.hy** _Ptr)
+        internal unsafe static void destroy(std.iu* b, std._Tree_node** _Ptr)
         {
         }
 
-        internal unsafe static void cic(std.iv* b, std.ie** _Ptr)
+        internal unsafe static void destroy(std.iv* b, std.ie** _Ptr)
         {
         }
 
@@ -1330,7 +1330,7 @@ namespace d
         /// Same pattern for 32-byte elements. 576460752303423487 is 2^59 - 1, so _Count * 32 stays
         /// below 2^64. A count of 0 yields null.
         /// </summary>
-        internal unsafe static std.hy* cid(ulong _Count, std.hy* __unnamed001)
+        internal unsafe static std._Tree_node* _Allocate(ulong _Count, std._Tree_node* __unnamed001)
         {
             void* result = null;
             if (_Count != 0L)
@@ -1347,13 +1347,13 @@ namespace d
                     return null;
                 }
             }
-            return (std.hy*)result;
+            return (std._Tree_node*)result;
         }
 
         /// <summary>
-        /// Same 72-byte allocation rule as bsd: the same overflow bound, and null for a count of 0.
+        /// Same 72-byte allocation rule as for dh: the same overflow bound, and null for a count of 0.
         /// </summary>
-        internal unsafe static std.ie* cie(ulong _Count, std.ie* __unnamed001)
+        internal unsafe static std.ie* _Allocate(ulong _Count, std.ie* __unnamed001)
         {
             void* result = null;
             if (_Count != 0L)
@@ -1374,10 +1374,10 @@ namespace d
         }
 
         /// <summary>
-        /// Same 64-byte allocation rule as cbo: the count is limited to 2^58 - 1, and a count of 0
+        /// Same 64-byte allocation rule as for gn: the count is limited to 2^58 - 1, and a count of 0
         /// yields null.
         /// </summary>
-        internal unsafe static std.im* cif(ulong _Count, std.im* __unnamed001)
+        internal unsafe static std.im* _Allocate(ulong _Count, std.im* __unnamed001)
         {
             void* result = null;
             if (_Count != 0L)
@@ -1403,42 +1403,42 @@ namespace d
             return c;
         }
 
-        internal unsafe static std.ge* cki(std.ge* b, std.ge* _Right)
+        internal unsafe static std.ge* op_Assign(std.ge* b, std.ge* _Right)
         {
-            ckq((std.gg*)b, (std.gg*)_Right);
+            op_Assign((std.gg*)b, (std.gg*)_Right);
             return b;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ckj(std.kj* b, std.kj* _Right)
+        internal unsafe static bool op_Equality(std.kj* b, std.kj* _Right)
         {
             return *(void**)b == *(void**)_Right;
         }
 
-        internal unsafe static void ckk(std.kv* b)
+        internal unsafe static void dtor(std.kv* b)
         {
             delete(*(void**)b);
         }
 
-        internal unsafe static void ckl(std.gm* b)
+        internal unsafe static void dtor(std.gm* b)
         {
             delete(*(void**)b);
         }
 
-        internal unsafe static std.lc* ckx(std.lc* b, std.ky* _Pnode, std.lb* _Plist)
+        internal unsafe static std.lc* ctor(std.lc* b, std.ky* _Pnode, std.lb* _Plist)
         {
             *(std.ky**)b = _Pnode;
             return b;
         }
 
-        internal unsafe static void clg(std.ld* b, std.ky** _Ptr)
+        internal unsafe static void destroy(std.ld* b, std.ky** _Ptr)
         {
         }
 
         /// <summary>
-        /// Same 80-byte allocation rule as ccj: the same overflow bound, and null for a count of 0.
+        /// Same 80-byte allocation rule as for gl: the same overflow bound, and null for a count of 0.
         /// </summary>
-        internal unsafe static std.ky* clh(ulong _Count, std.ky* __unnamed001)
+        internal unsafe static std.ky* _Allocate(ulong _Count, std.ky* __unnamed001)
         {
             void* result = null;
             if (_Count != 0L)
@@ -1758,7 +1758,7 @@ namespace d
         /// Gives up ownership: returns the held RespuestaC30 pointer and nulls the holder, so the
         /// holder will not free it later. The caller now owns the result, which may be null.
         /// </summary>
-        internal unsafe static RespuestaC30* csl(std.lv* b)
+        internal unsafe static RespuestaC30* release(std.unique_ptr* b)
         {
             RespuestaC30* result = *(RespuestaC30**)b;
             *(RespuestaC30**)b = null;
@@ -1769,7 +1769,7 @@ namespace d
         /// Takes ownership of _Ptr without freeing any pointer already held in b. The deleter
         /// argument _Dt is ignored.
         /// </summary>
-        internal unsafe static std.dn* csm(std.dn* b, RespuestaC30* _Ptr, std.lu _Dt)
+        internal unsafe static std._Unique_ptr_base* ctor(std._Unique_ptr_base* b, RespuestaC30* _Ptr, std.default_delete _Dt)
         {
             *(RespuestaC30**)b = _Ptr;
             return b;
@@ -1846,16 +1846,16 @@ namespace d
             ctor((Pinpad*)b, puerto, config, maxTiempo);
         }
 
-        internal unsafe static std.hm* cwn(std.hm* b, std.hm* _Right)
+        internal unsafe static std.hm* op_Assign(std.hm* b, std.hm* _Right)
         {
-            cwo((std.hq*)b, (std.hq*)_Right);
+            op_Assign((std.hq*)b, (std.hq*)_Right);
             return b;
         }
 
-        internal unsafe static void cwv(std.ao* b, std.ap _First, std.ap _Last)
+        internal unsafe static void assign(std.ao* b, std.ap _First, std.ap _Last)
         {
             std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-            cwv(b, _First, _Last, tag);
+            _Assign(b, _First, _Last, tag);
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct ao { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ap { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct bad_cast { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct bs { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct set { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct bw { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct cd { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ce { }
@@ -31,7 +31,7 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct dc { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct de { }
     [StructLayout(LayoutKind.Sequential, Size = 72)] [NativeCppClass] internal struct dh { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct dn { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct _Unique_ptr_base { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct dp { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct dq { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct ds { }
@@ -77,14 +77,14 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct hg { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct hh { }
     [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct hm { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct hn { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct ho { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct pair { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct _Tree { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct hp { }
     [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct hq { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct hr { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct hs { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ht { }
-    [StructLayout(LayoutKind.Sequential, Size = 32)] [NativeCppClass] internal struct hy { }
+    [StructLayout(LayoutKind.Sequential, Size = 32)] [NativeCppClass] internal struct _Tree_node { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct hz { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ic { }
     [StructLayout(LayoutKind.Sequential, Size = 72)] [NativeCppClass] internal struct ie { }
@@ -112,8 +112,8 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct ld { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ln { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct _Locinfo { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct lu { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct lv { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct default_delete { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct unique_ptr { }
     [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct _Node_base { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct _Nonscalar_ptr_iterator_tag { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct _Not_a_node_tag { }

@@ -139,10 +139,10 @@ namespace d.Tests
         [Fact]
         public void C30HolderTakesAndHandsBackItsResponse()
         {
-            std.dn holder = default;
+            std._Unique_ptr_base holder = default;
             RespuestaC30* response = (RespuestaC30*)Module1.@new(8uL);
-            Module1.csm(&holder, response, default(std.lu));
-            Assert.True(Module1.csl((std.lv*)&holder) == response);
+            Module1.ctor(&holder, response, default(std.default_delete));
+            Assert.True(Module1.release((std.unique_ptr*)&holder) == response);
             Assert.True(*(void**)&holder == null);
             Module1.delete(response);
         }
