@@ -108,7 +108,7 @@ namespace d
             return b;
         }
 
-        internal unsafe static std.ew._Grp_t* _Uninit_copy(std.ew._Grp_t* _First, std.ew._Grp_t* _Last, std.ew._Grp_t* _Dest, std.fe* _Al, std._Nonscalar_ptr_iterator_tag __unnamed004)
+        internal unsafe static std._Tgt_state_t._Grp_t* _Uninit_copy(std._Tgt_state_t._Grp_t* _First, std._Tgt_state_t._Grp_t* _Last, std._Tgt_state_t._Grp_t* _Dest, std.fe* _Al, std._Nonscalar_ptr_iterator_tag __unnamed004)
         {
             for (; _First != _Last; _First++)
             {

@@ -210,17 +210,17 @@ namespace d
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
-        internal static extern unsafe bool @is(std.ag* p0, short p1, sbyte p2);
+        internal static extern unsafe bool @is(std.ctype* p0, short p1, sbyte p2);
 
         [DllImport("nativo", EntryPoint = "ctype_tolower", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        internal static extern unsafe sbyte tolower(std.ag* p0, sbyte p1);
+        internal static extern unsafe sbyte tolower(std.ctype* p0, sbyte p1);
 
         [DllImport("nativo", EntryPoint = "ctype_tolower", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
         [SuppressUnmanagedCodeSecurity]
-        internal static extern unsafe sbyte* tolower(std.ag* p0, sbyte* p1, sbyte* p2);
+        internal static extern unsafe sbyte* tolower(std.ctype* p0, sbyte* p1, sbyte* p2);
 
         [DllImport("nativo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
         [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -943,16 +943,16 @@ namespace d
         /// back to a fixed mask and also accepts '_' (95) directly.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool bxr(std.eq* b, sbyte _Ch, short _Fx)
+        internal unsafe static bool isctype(std.regex_traits* b, sbyte _Ch, short _Fx)
         {
             if (_Fx != -1)
             {
-                return @is(bxu(b), _Fx, _Ch);
+                return @is(_Getctype(b), _Fx, _Ch);
             }
-            return _Ch == 95 || @is(bxu(b), 263, _Ch);
+            return _Ch == 95 || @is(_Getctype(b), 263, _Ch);
         }
 
-        internal unsafe static std.ew._Grp_t* _Uninitialized_copy(std.ew._Grp_t* _First, std.ew._Grp_t* _Last, std.ew._Grp_t* _Dest, std.fe* _Al)
+        internal unsafe static std._Tgt_state_t._Grp_t* _Uninitialized_copy(std._Tgt_state_t._Grp_t* _First, std._Tgt_state_t._Grp_t* _Last, std._Tgt_state_t._Grp_t* _Dest, std.fe* _Al)
         {
             std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
             return _Uninit_copy(_First, _Last, _Dest, _Al, tag);
@@ -961,7 +961,7 @@ namespace d
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool byn(std.eh* b, sbyte _E1, sbyte _E2)
         {
-            return tolower(bxu(*(std.eq**)b), _E1) == tolower(bxu(*(std.eq**)b), _E2);
+            return tolower(_Getctype(*(std.regex_traits**)b), _E1) == tolower(_Getctype(*(std.regex_traits**)b), _E2);
         }
 
         internal unsafe static void dtor(std.fn* b)
@@ -980,7 +980,7 @@ namespace d
         /// Base 8 accepts only '0'..'7'. Base 16 also accepts 'a'..'f' and 'A'..'F'. Any other base
         /// accepts only '0'..'9', so 'a' in base 10 gives -1.
         /// </summary>
-        internal unsafe static int bza(std.ep* b, sbyte ch, int @base)
+        internal unsafe static int value(std.ep* b, sbyte ch, int @base)
         {
             if (@base != 8)
             {
@@ -1090,7 +1090,7 @@ namespace d
             return (std.gn*)result;
         }
 
-        internal unsafe static void ccc(std.gw* b, std.regex_constants.error_type _Err)
+        internal unsafe static void _Error(std._Parser* b, std.regex_constants.error_type _Err)
         {
             _Xregex_error(_Err);
         }
@@ -1124,56 +1124,56 @@ namespace d
         }
 
         /// <summary>
-        /// Allocates and constructs an 80-byte node, then hands it to ccs. The flag records whether
-        /// construction finished. If cdq throws, the finally block frees the raw memory so it does
-        /// not leak, and the exception still propagates.
+        /// Allocates and constructs an 80-byte node, then hands it to _Link_node. The flag records
+        /// whether construction finished. If ctor throws, the finally block frees the raw memory so it
+        /// does not leak, and the exception still propagates.
         /// </summary>
-        internal unsafe static void cdl(std.hb* b)
+        internal unsafe static void _Add_class(std._Builder* b)
         {
-            std.fl* ptr = (std.fl*)@new(80uL);
+            std._Node_class* ptr = (std._Node_class*)@new(80uL);
             bool flag = false;
-            std.fl* node;
+            std._Node_class* node;
             try
             {
                 if (ptr != null)
                 {
-                    node = cdq(ptr, std._Node_type._N_class, std._Node_flags._Fl_none);
+                    node = ctor(ptr, std._Node_type._N_class, std._Node_flags._Fl_none);
                     flag = true;
                 }
                 else
                 {
                     // A null result from @new is passed on as a null node rather than raising an
-                    // error here, so ccs must accept null.
+                    // error here, so _Link_node must accept null.
                     node = null;
                     flag = true;
                 }
             }
             finally
             {
-                // flag is false only when cdq threw. After a normal construction the node is owned
-                // by ccs and must not be deleted here.
+                // flag is false only when ctor threw. After a normal construction the node is owned
+                // by _Link_node and must not be deleted here.
                 if (!flag)
                 {
                     delete(ptr);
                 }
             }
-            ccs(b, (std._Node_base*)node);
+            _Link_node(b, (std._Node_base*)node);
         }
 
         /// <summary>
-        /// Same construct-or-free pattern as cdl for a 48-byte node built by cdp. The raw block is
-        /// deleted only if the constructor threw.
+        /// Same construct-or-free pattern as _Add_class for a 48-byte node built by its ctor. The raw
+        /// block is deleted only if the constructor threw.
         /// </summary>
-        internal unsafe static void cdo(std.hb* b)
+        internal unsafe static void _Add_str_node(std._Builder* b)
         {
-            std.fo* ptr = (std.fo*)@new(48uL);
+            std._Node_str* ptr = (std._Node_str*)@new(48uL);
             bool flag = false;
-            std.fo* node;
+            std._Node_str* node;
             try
             {
                 if (ptr != null)
                 {
-                    node = cdp(ptr, std._Node_flags._Fl_none);
+                    node = ctor(ptr, std._Node_flags._Fl_none);
                     flag = true;
                 }
                 else
@@ -1189,13 +1189,13 @@ namespace d
                     delete(ptr);
                 }
             }
-            ccs(b, (std._Node_base*)node);
+            _Link_node(b, (std._Node_base*)node);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool cem(std.gd* b, sbyte _E1, sbyte _E2)
         {
-            return tolower(bxu(*(std.eq**)b), _E1) == tolower(bxu(*(std.eq**)b), _E2);
+            return tolower(_Getctype(*(std.regex_traits**)b), _E1) == tolower(_Getctype(*(std.regex_traits**)b), _E2);
         }
 
         internal unsafe static void assign(std.fn* b, sbyte* _First, sbyte* _Last)

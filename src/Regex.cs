@@ -2,16 +2,16 @@ namespace d
 {
     internal partial class Module1
     {
-        internal unsafe static std.ag* bxu(std.eq* b)
+        internal unsafe static std.ctype* _Getctype(std.regex_traits* b)
         {
-            return *(std.ag**)((byte*)b + 8);
+            return *(std.ctype**)((byte*)b + 8);
         }
 
         /// <summary>
-        /// _Node_base layout: +0 kind, +4 flags, +8 next, +16 previous. The builder (hb) holds its
+        /// _Node_base layout: +0 kind, +4 flags, +8 next, +16 previous. The _Builder holds its
         /// root at +0 and its current node at +8.
         /// </summary>
-        internal unsafe static void ccs(std.hb* b, std._Node_base* _Nx)
+        internal unsafe static void _Link_node(std._Builder* b, std._Node_base* _Nx)
         {
             if (_Nx != null)
             {
@@ -28,17 +28,17 @@ namespace d
             }
         }
 
-        internal unsafe static std.fl* cdq(std.fl* b, std._Node_type _Ty, std._Node_flags _Flg)
+        internal unsafe static std._Node_class* ctor(std._Node_class* b, std._Node_type _Ty, std._Node_flags _Flg)
         {
-            *b = default(std.fl);
+            *b = default(std._Node_class);
             *(int*)b = (int)_Ty;
             *(int*)((byte*)b + 4) = (int)_Flg;
             return b;
         }
 
-        internal unsafe static std.fo* cdp(std.fo* b, std._Node_flags _Flg)
+        internal unsafe static std._Node_str* ctor(std._Node_str* b, std._Node_flags _Flg)
         {
-            *b = default(std.fo);
+            *b = default(std._Node_str);
             *(int*)b = (int)std._Node_type._N_str;
             *(int*)((byte*)b + 4) = (int)_Flg;
             return b;

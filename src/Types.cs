@@ -5,7 +5,7 @@ namespace std
 {
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ae { }
     [StructLayout(LayoutKind.Sequential, Size = 32)] [NativeCppClass] internal struct basic_string { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ag { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ctype { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ah { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ai { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ak { }
@@ -39,7 +39,7 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct eh { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct eo { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ep { }
-    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct eq { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct regex_traits { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct eu { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct exception { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ez { }
@@ -49,9 +49,9 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct fc { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct fe { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct ff { }
-    [StructLayout(LayoutKind.Sequential, Size = 80)] [NativeCppClass] internal struct fl { }
+    [StructLayout(LayoutKind.Sequential, Size = 80)] [NativeCppClass] internal struct _Node_class { }
     [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct fn { }
-    [StructLayout(LayoutKind.Sequential, Size = 48)] [NativeCppClass] internal struct fo { }
+    [StructLayout(LayoutKind.Sequential, Size = 48)] [NativeCppClass] internal struct _Node_str { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct forward_iterator_tag { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct gb { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct gd { }
@@ -69,9 +69,9 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct gr { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct gt { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct gu { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct gw { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct _Parser { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct gz { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct hb { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct _Builder { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct he { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct hf { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct hg { }
@@ -117,7 +117,7 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct _Node_base { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct _Nonscalar_ptr_iterator_tag { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct _Not_a_node_tag { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ew
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct _Tgt_state_t
     {
         [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct _Grp_t { }
     }

@@ -126,7 +126,7 @@ namespace d.Tests
             {
                 Module1.dtor(strings + i);
             }
-            std.ew._Grp_t* groups = stackalloc std.ew._Grp_t[4];
+            std._Tgt_state_t._Grp_t* groups = stackalloc std._Tgt_state_t._Grp_t[4];
             for (long i = 0; i < 4; i++)
             {
                 ((long*)groups)[i] = i + 1;

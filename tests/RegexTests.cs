@@ -40,49 +40,49 @@ namespace d.Tests
         [Fact]
         public void ClassTestsCaseFoldingAndDigitValues()
         {
-            std.eq traits = default;
-            std.eq* held = &traits;
-            Assert.True(Module1.bxr(&traits, (sbyte)'a', 0x2));
-            Assert.False(Module1.bxr(&traits, (sbyte)'A', 0x2));
-            Assert.True(Module1.bxr(&traits, (sbyte)' ', 0x8));
+            std.regex_traits traits = default;
+            std.regex_traits* held = &traits;
+            Assert.True(Module1.isctype(&traits, (sbyte)'a', 0x2));
+            Assert.False(Module1.isctype(&traits, (sbyte)'A', 0x2));
+            Assert.True(Module1.isctype(&traits, (sbyte)' ', 0x8));
             Assert.True(Module1.byn((std.eh*)&held, (sbyte)'Q', (sbyte)'q'));
             Assert.False(Module1.cem((std.gd*)&held, (sbyte)'a', (sbyte)'b'));
-            Assert.Equal(7, Module1.bza(null, (sbyte)'7', 8));
-            Assert.Equal(9, Module1.bza(null, (sbyte)'9', 10));
-            Assert.Equal(15, Module1.bza(null, (sbyte)'f', 16));
-            Assert.Equal(12, Module1.bza(null, (sbyte)'C', 16));
+            Assert.Equal(7, Module1.value(null, (sbyte)'7', 8));
+            Assert.Equal(9, Module1.value(null, (sbyte)'9', 10));
+            Assert.Equal(15, Module1.value(null, (sbyte)'f', 16));
+            Assert.Equal(12, Module1.value(null, (sbyte)'C', 16));
         }
 
         [Fact]
         public void WordTestAndDigitsOutsideTheirBase()
         {
-            std.eq traits = default;
-            Assert.True(Module1.bxr(&traits, (sbyte)'_', -1));
-            Assert.True(Module1.bxr(&traits, (sbyte)'x', -1));
-            Assert.True(Module1.bxr(&traits, (sbyte)'5', -1));
-            Assert.False(Module1.bxr(&traits, (sbyte)'-', -1));
-            Assert.Equal(-1, Module1.bza(null, (sbyte)'9', 8));
-            Assert.Equal(-1, Module1.bza(null, (sbyte)'g', 16));
-            Assert.Equal(-1, Module1.bza(null, (sbyte)'a', 10));
+            std.regex_traits traits = default;
+            Assert.True(Module1.isctype(&traits, (sbyte)'_', -1));
+            Assert.True(Module1.isctype(&traits, (sbyte)'x', -1));
+            Assert.True(Module1.isctype(&traits, (sbyte)'5', -1));
+            Assert.False(Module1.isctype(&traits, (sbyte)'-', -1));
+            Assert.Equal(-1, Module1.value(null, (sbyte)'9', 8));
+            Assert.Equal(-1, Module1.value(null, (sbyte)'g', 16));
+            Assert.Equal(-1, Module1.value(null, (sbyte)'a', 10));
         }
 
         [Fact]
         public void NodesLinkAfterTheBuildersCurrentNode()
         {
             std._Node_base root = default;
-            std.hb builder = default;
+            std._Builder builder = default;
             *(std._Node_base**)&builder = &root;
             *(std._Node_base**)((byte*)&builder + 8) = &root;
-            Module1.cdl(&builder);
+            Module1._Add_class(&builder);
             byte* node = *(byte**)((byte*)&builder + 8);
             Assert.True(*(byte**)((byte*)&root + 8) == node && *(std._Node_base**)(node + 16) == &root);
             Assert.Equal((int)std._Node_type._N_class, *(int*)node);
-            Module1.cdo(&builder);
+            Module1._Add_str_node(&builder);
             byte* text = *(byte**)((byte*)&builder + 8);
             Assert.True(*(byte**)(node + 8) == text && *(byte**)(text + 16) == node && *(void**)(text + 8) == null);
             Assert.Equal((int)std._Node_type._N_str, *(int*)text);
             Assert.Equal((int)std._Node_flags._Fl_none, *(int*)(text + 4));
-            Module1.ccs(&builder, null);
+            Module1._Link_node(&builder, null);
             Assert.True(*(byte**)((byte*)&builder + 8) == text);
             Module1.delete(node);
             Module1.delete(text);
@@ -91,7 +91,7 @@ namespace d.Tests
         [Fact]
         public void ParserReportsTheError()
         {
-            Assert.Equal("regex_error 3\n", NativeStderr.Of(() => Module1.ccc(null, (std.regex_constants.error_type)3)));
+            Assert.Equal("regex_error 3\n", NativeStderr.Of(() => Module1._Error(null, (std.regex_constants.error_type)3)));
         }
 
         [Fact]
