@@ -20,7 +20,7 @@ namespace d
         internal static d.Progress.State bmb;
 
         [FixedAddressValueType]
-        internal static int blw;
+        internal static int Uninitialized;
 
         [FixedAddressValueType]
         internal static d.Progress.State bll;
@@ -32,10 +32,10 @@ namespace d
         internal static d.Progress.State blt;
 
         [FixedAddressValueType]
-        internal static int bmr;
+        internal static int AtExitLock__ref_count;
 
         [FixedAddressValueType]
-        internal static int bly;
+        internal static int Initialized;
 
         [FixedAddressValueType]
         internal static d.Progress.State blq;
@@ -44,11 +44,11 @@ namespace d
         internal static ulong __exit_list_size_app_domain;
 
         /// <summary>
-        /// Holds a GCHandle as a raw pointer. cyy turns it back into a handle, and null means
-        /// unset.
+        /// Holds a GCHandle as a raw pointer. AtExitLock__handle turns it back into a handle, and
+        /// null means unset.
         /// </summary>
         [FixedAddressValueType]
-        internal static unsafe void* bms;
+        internal static unsafe void* AtExitLock__lock;
 
         /// <summary>
         /// Start of the encoded appdomain exit list, set by _initatexit_app_domain. It is a void*
@@ -1125,8 +1125,8 @@ namespace d
 
         /// <summary>
         /// Allocates and constructs an 80-byte node, then hands it to _Link_node. The flag records
-        /// whether construction finished. If ctor throws, the finally block frees the raw memory so it
-        /// does not leak, and the exception still propagates.
+        /// whether construction finished. If ctor throws, the finally block frees the raw memory so
+        /// it does not leak, and the exception still propagates.
         /// </summary>
         internal unsafe static void _Add_class(std._Builder* b)
         {
@@ -1161,8 +1161,8 @@ namespace d
         }
 
         /// <summary>
-        /// Same construct-or-free pattern as _Add_class for a 48-byte node built by its ctor. The raw
-        /// block is deleted only if the constructor threw.
+        /// Same construct-or-free pattern as _Add_class for a 48-byte node built by its ctor. The
+        /// raw block is deleted only if the constructor threw.
         /// </summary>
         internal unsafe static void _Add_str_node(std._Builder* b)
         {
@@ -1351,7 +1351,7 @@ namespace d
         }
 
         /// <summary>
-        /// Same 72-byte allocation rule as for dh: the same overflow bound, and null for a count of 0.
+        /// Same 72-byte rule as for dh: the same overflow bound, and null for a count of 0.
         /// </summary>
         internal unsafe static std.ie* _Allocate(ulong _Count, std.ie* __unnamed001)
         {
@@ -1374,8 +1374,8 @@ namespace d
         }
 
         /// <summary>
-        /// Same 64-byte allocation rule as for gn: the count is limited to 2^58 - 1, and a count of 0
-        /// yields null.
+        /// Same 64-byte rule as for gn: the count is limited to 2^58 - 1, and a count of 0 yields
+        /// null.
         /// </summary>
         internal unsafe static std.im* _Allocate(ulong _Count, std.im* __unnamed001)
         {
@@ -1436,7 +1436,7 @@ namespace d
         }
 
         /// <summary>
-        /// Same 80-byte allocation rule as for gl: the same overflow bound, and null for a count of 0.
+        /// Same 80-byte rule as for gl: the same overflow bound, and null for a count of 0.
         /// </summary>
         internal unsafe static std.ky* _Allocate(ulong _Count, std.ky* __unnamed001)
         {
@@ -1885,7 +1885,7 @@ namespace d
         /// <summary>
         /// Always throws; it never returns normally.
         /// </summary>
-        internal static void cxl(Exception innerException, Exception nestedException)
+        internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)
         {
             throw new ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
         }
@@ -1893,12 +1893,12 @@ namespace d
         /// <summary>
         /// Always throws ModuleLoadException with the given message.
         /// </summary>
-        internal static void cxm(string errorMessage)
+        internal static void ThrowModuleLoadException(string errorMessage)
         {
             throw new ModuleLoadException(errorMessage);
         }
 
-        internal static void cxm(string errorMessage, Exception innerException)
+        internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
         {
             throw new ModuleLoadException(errorMessage, innerException);
         }
@@ -1906,7 +1906,7 @@ namespace d
         /// <summary>
         /// The handler runs when the module is uninitialized. It is added, never removed, here.
         /// </summary>
-        internal static void cxn(EventHandler handler)
+        internal static void RegisterModuleUninitializer(EventHandler handler)
         {
             ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
         }
@@ -1915,7 +1915,7 @@ namespace d
         /// Always returns 0. The KeepAlive call has no effect on program state.
         /// </summary>
         [SecuritySafeCritical]
-        internal unsafe static int cxr(void* cookie)
+        internal unsafe static int DefaultDomain_DoNothing(void* cookie)
         {
             GC.KeepAlive(int.MaxValue);
             return 0;
@@ -1923,18 +1923,20 @@ namespace d
 
         [SecuritySafeCritical]
         [return: MarshalAs(UnmanagedType.U1)]
-        internal static bool cxu()
+        internal static bool DefaultDomain_NeedsInitialization()
         {
             // True when the native side still needs initialization in this context. The first case
-            // applies when cxs holds and bma is not yet set. The second applies when cxt holds,
-            // bmd is not set, and native startup is still uninitialized.
-            return (cxs() && !bma) || (cxt() && !bmd && __native_startup_state == __enative_startup_state.__uninitialized);
+            // applies when DefaultDomain_HasPerProcess holds and
+            // DefaultDomain_InitializedPerProcess is not yet set. The second applies when
+            // DefaultDomain_HasNative holds, DefaultDomain_InitializedNative is not set, and native
+            // startup is still uninitialized.
+            return (DefaultDomain_HasPerProcess() && !DefaultDomain_InitializedPerProcess) || (DefaultDomain_HasNative() && !DefaultDomain_InitializedNative && __native_startup_state == __enative_startup_state.__uninitialized);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal static bool cxv()
+        internal static bool DefaultDomain_NeedsUninitialization()
         {
-            return bmc;
+            return DefaultDomain_Entered;
         }
 
         /// <summary>
@@ -1942,12 +1944,12 @@ namespace d
         /// </summary>
         internal static void cxx()
         {
-            bly = 0;
+            Initialized = 0;
         }
 
         internal static void cxy()
         {
-            blw = 0;
+            Uninitialized = 0;
         }
 
         internal static void cxz()
@@ -1976,116 +1978,118 @@ namespace d
         }
 
         /// <summary>
-        /// Records the failure text for this phase before cxw runs, so an exception from cxw is
-        /// reported as a default-appdomain failure.
+        /// Records the failure text for this phase before DefaultDomain_Initialize runs, so an
+        /// exception from DefaultDomain_Initialize is reported as a default-appdomain failure.
         /// </summary>
         [SecurityCritical]
-        internal unsafe static void cyf(LanguageSupport* b)
+        internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* b)
         {
-            cyv((mf*)b, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-            cxw();
+            op_Assign((gcroot*)b, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+            DefaultDomain_Initialize();
         }
 
         /// <summary>
-        /// Records the phase text, then registers cyo to run when the module is uninitialized.
+        /// Records the phase text, then registers LanguageSupport_DomainUnload to run when the
+        /// module is uninitialized.
         /// </summary>
         [DebuggerStepThrough]
         [SecurityCritical]
-        internal unsafe static void cyj(LanguageSupport* b)
+        internal unsafe static void InitializeUninitializer(LanguageSupport* b)
         {
-            cyv((mf*)b, "The C++ module failed to load during registration for the unload events.\n");
-            cxn(new EventHandler(cyo));
+            op_Assign((gcroot*)b, "The C++ module failed to load during registration for the unload events.\n");
+            RegisterModuleUninitializer(new EventHandler(LanguageSupport_DomainUnload));
         }
 
         [SecurityCritical]
-        internal static void cyl()
+        internal static void LanguageSupport_UninitializeAppDomain()
         {
             _app_exit_callback();
         }
 
         /// <summary>
         /// Runs exit callbacks, then clears the state flags. _cexit and the reset of
-        /// __native_startup_state happen only when bmh was set, so the C runtime is torn down once,
-        /// by whoever started it.
+        /// __native_startup_state happen only when DefaultDomain_InitializedNativeFromCCTOR was
+        /// set, so the C runtime is torn down once, by whoever started it.
         /// </summary>
         [SecurityCritical]
-        internal unsafe static int cym(void* cookie)
+        internal unsafe static int LanguageSupport__UninitializeDefaultDomain(void* cookie)
         {
             _exit_callback();
-            bma = false;
-            if (bmh)
+            DefaultDomain_InitializedPerProcess = false;
+            if (DefaultDomain_InitializedNativeFromCCTOR)
             {
                 _cexit();
                 __native_startup_state = __enative_startup_state.__uninitialized;
-                bmh = false;
+                DefaultDomain_InitializedNativeFromCCTOR = false;
             }
-            bmd = false;
+            DefaultDomain_InitializedNative = false;
             return 0;
         }
 
         /// <summary>
-        /// Unload handler. Interlocked.Exchange on blw lets only the first caller through, even if
-        /// several unload events fire. bly must be nonzero, so nothing runs before initialization
-        /// has marked itself.
+        /// Unload handler. Interlocked.Exchange on Uninitialized lets only the first caller
+        /// through, even if several unload events fire. Initialized must be nonzero, so nothing
+        /// runs before initialization has marked itself.
         /// </summary>
         [SecurityCritical]
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
         [PrePrepareMethod]
-        internal static void cyo(object source, EventArgs arguments)
+        internal static void LanguageSupport_DomainUnload(object source, EventArgs arguments)
         {
-            if ((bly != 0) && (Interlocked.Exchange(ref blw, 1) == 0))
+            if ((Initialized != 0) && (Interlocked.Exchange(ref Uninitialized, 1) == 0))
             {
-                // bme counts active initializations. The decrement is read before cyl runs, and
-                // only the call that brings the count to zero goes on to cyn.
-                bool flag = Interlocked.Decrement(ref bme) == 0;
-                cyl();
+                // AllDomains_Count counts active initializations. The decrement is read before
+                // LanguageSupport_UninitializeAppDomain runs, and only the call that brings the
+                // count to zero goes on to LanguageSupport_UninitializeDefaultDomain.
+                bool flag = Interlocked.Decrement(ref AllDomains_Count) == 0;
+                LanguageSupport_UninitializeAppDomain();
                 if (flag)
                 {
-                    cyn();
+                    LanguageSupport_UninitializeDefaultDomain();
                 }
             }
         }
 
         /// <summary>
-        /// Rollback after a failed load: undoes the bme increment and runs the exit callbacks. If
-        /// that cleanup itself throws, both exceptions are wrapped in one
+        /// Rollback after a failed load: undoes the AllDomains_Count increment and runs the exit
+        /// callbacks. If that cleanup itself throws, both exceptions are wrapped in one
         /// ModuleLoadExceptionHandlerException so the original failure is not lost.
         /// </summary>
         [DebuggerStepThrough]
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
         [SecurityCritical]
-        internal unsafe static void cyp(LanguageSupport* b, Exception innerException)
+        internal unsafe static void Cleanup(LanguageSupport* b, Exception innerException)
         {
             try
             {
-                bool flag = Interlocked.Decrement(ref bme) == 0;
-                cyl();
+                bool flag = Interlocked.Decrement(ref AllDomains_Count) == 0;
+                LanguageSupport_UninitializeAppDomain();
                 if (flag)
                 {
-                    cyn();
+                    LanguageSupport_UninitializeDefaultDomain();
                 }
             }
             catch (Exception nestedException)
             {
-                cxl(innerException, nestedException);
+                ThrowNestedModuleLoadException(innerException, nestedException);
             }
             catch
             {
-                cxl(innerException, null);
+                ThrowNestedModuleLoadException(innerException, null);
             }
         }
 
         [SecurityCritical]
-        internal unsafe static LanguageSupport* cyq(LanguageSupport* b)
+        internal unsafe static LanguageSupport* ctor(LanguageSupport* b)
         {
-            cyt((mf*)b);
+            ctor((gcroot*)b);
             return b;
         }
 
         [SecurityCritical]
-        internal unsafe static void cyr(LanguageSupport* b)
+        internal unsafe static void dtor(LanguageSupport* b)
         {
-            cyu((mf*)b);
+            dtor((gcroot*)b);
         }
 
         /// <summary>
@@ -2096,54 +2100,54 @@ namespace d
         [DebuggerStepThrough]
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
         [SecurityCritical]
-        internal unsafe static void cys(LanguageSupport* b)
+        internal unsafe static void Initialize(LanguageSupport* b)
         {
             bool flag = false;
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
-                cyv((mf*)b, "The C++ module failed to load.\n");
+                op_Assign((gcroot*)b, "The C++ module failed to load.\n");
                 // The increment sits in the finally of a constrained region so it cannot be
-                // interrupted by a thread abort between changing bme and setting flag. Rollback
-                // then decrements only when the increment really happened.
+                // interrupted by a thread abort between changing AllDomains_Count and setting flag.
+                // Rollback then decrements only when the increment really happened.
                 RuntimeHelpers.PrepareConstrainedRegions();
                 try
                 {
                 }
                 finally
                 {
-                    Interlocked.Increment(ref bme);
+                    Interlocked.Increment(ref AllDomains_Count);
                     flag = true;
                 }
-                cyk(b);
+                _Initialize(b);
             }
             catch (Exception ex)
             {
-                // cyp is called only if bme was incremented. Otherwise the counter would be
-                // decremented without a matching increment.
+                // Cleanup is called only if AllDomains_Count was incremented. Otherwise the counter
+                // would be decremented without a matching increment.
                 if (flag)
                 {
-                    cyp(b, ex);
+                    Cleanup(b, ex);
                 }
-                cxm(cyw((mf*)b), ex);
+                ThrowModuleLoadException(op_Implicit((gcroot*)b), ex);
             }
             catch
             {
                 if (flag)
                 {
-                    cyp(b, null);
+                    Cleanup(b, null);
                 }
-                cxm(cyw((mf*)b), null);
+                ThrowModuleLoadException(op_Implicit((gcroot*)b), null);
             }
         }
 
         /// <summary>
-        /// Allocates a GCHandle with no target yet and stores it in b. cyv, cyw and cyu expect this
-        /// to have run first.
+        /// Allocates a GCHandle with no target yet and stores it in b. op_Assign, op_Implicit and
+        /// dtor expect this to have run first.
         /// </summary>
         [SecuritySafeCritical]
         [DebuggerStepThrough]
-        internal unsafe static mf* cyt(mf* b)
+        internal unsafe static gcroot* ctor(gcroot* b)
         {
             IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
             *(void**)b = intPtr.ToPointer();
@@ -2151,12 +2155,12 @@ namespace d
         }
 
         /// <summary>
-        /// Frees the handle created by cyt and nulls the stored pointer, so a second call does not
-        /// free it twice through a stale value. It must not be called before cyt.
+        /// Frees the handle created by the ctor and nulls the stored pointer, so a second call does
+        /// not free it twice through a stale value. It must not be called before the ctor.
         /// </summary>
         [DebuggerStepThrough]
         [SecurityCritical]
-        internal unsafe static void cyu(mf* b)
+        internal unsafe static void dtor(gcroot* b)
         {
             IntPtr intPtr = new IntPtr(*(void**)b);
             GCHandle gCHandle = (GCHandle)intPtr;
@@ -2166,11 +2170,11 @@ namespace d
 
         /// <summary>
         /// Sets the handle's target to the text t, replacing any previous text. The handle must
-        /// come from cyt.
+        /// come from the ctor.
         /// </summary>
         [SecurityCritical]
         [DebuggerStepThrough]
-        internal unsafe static mf* cyv(mf* b, string t)
+        internal unsafe static gcroot* op_Assign(gcroot* b, string t)
         {
             IntPtr intPtr = new IntPtr(*(void**)b);
             GCHandle gCHandle = (GCHandle)intPtr;
@@ -2179,10 +2183,10 @@ namespace d
         }
 
         /// <summary>
-        /// Returns the text last stored by cyv, or null if none was stored.
+        /// Returns the text last stored by op_Assign, or null if none was stored.
         /// </summary>
         [SecuritySafeCritical]
-        internal unsafe static string cyw(mf* b)
+        internal unsafe static string op_Implicit(gcroot* b)
         {
             IntPtr intPtr = new IntPtr(*(void**)b);
             GCHandle gCHandle = (GCHandle)intPtr;
@@ -2190,98 +2194,102 @@ namespace d
         }
 
         /// <summary>
-        /// Returns the object held through bms as a GCHandle, or null while bms is unset.
+        /// Returns the object held through AtExitLock__lock as a GCHandle, or null while
+        /// AtExitLock__lock is unset.
         /// </summary>
         [SecurityCritical]
         [DebuggerStepThrough]
-        internal unsafe static ValueType cyy()
+        internal unsafe static ValueType AtExitLock__handle()
         {
-            if (bms != null)
+            if (AtExitLock__lock != null)
             {
-                return (ValueType)GCHandle.FromIntPtr(new IntPtr(bms));
+                return (ValueType)GCHandle.FromIntPtr(new IntPtr(AtExitLock__lock));
             }
             return null;
         }
 
         /// <summary>
-        /// bms is cleared before cza so that cyy reports nothing while the new value is being
-        /// installed.
+        /// AtExitLock__lock is cleared before AtExitLock__lock_Set so that AtExitLock__handle
+        /// reports nothing while the new value is being installed.
         /// </summary>
         [DebuggerStepThrough]
         [SecurityCritical]
-        internal unsafe static void cyz(object value)
+        internal unsafe static void AtExitLock__lock_Construct(object value)
         {
-            bms = null;
-            cza(value);
+            AtExitLock__lock = null;
+            AtExitLock__lock_Set(value);
         }
 
         [DebuggerStepThrough]
         [SecuritySafeCritical]
         [return: MarshalAs(UnmanagedType.U1)]
-        internal static bool czd()
+        internal static bool AtExitLock_IsInitialized()
         {
-            return czb() != null;
+            return AtExitLock__lock_Get() != null;
         }
 
         /// <summary>
-        /// Reference count for the lock object. The first user creates it and resets bmr to 0
-        /// before counting itself, so a stale count is never carried over.
+        /// Reference count for the lock object. The first user creates it and resets
+        /// AtExitLock__ref_count to 0 before counting itself, so a stale count is never carried
+        /// over.
         /// </summary>
         [DebuggerStepThrough]
         [SecurityCritical]
-        internal static void cze()
+        internal static void AtExitLock_AddRef()
         {
-            if (!czd())
+            if (!AtExitLock_IsInitialized())
             {
-                cyz(new object());
-                bmr = 0;
+                AtExitLock__lock_Construct(new object());
+                AtExitLock__ref_count = 0;
             }
-            bmr++;
+            AtExitLock__ref_count++;
         }
 
         /// <summary>
-        /// Last release: when bmr reaches 0, czc runs. Each call must pair with an earlier cze, or
-        /// bmr goes negative and czc never runs.
+        /// Last release: when AtExitLock__ref_count reaches 0, AtExitLock__lock_Destruct runs. Each
+        /// call must pair with an earlier AtExitLock_AddRef, or AtExitLock__ref_count goes negative
+        /// and AtExitLock__lock_Destruct never runs.
         /// </summary>
         [DebuggerStepThrough]
         [SecurityCritical]
-        internal static void czf()
+        internal static void AtExitLock_RemoveRef()
         {
-            bmr--;
-            if (bmr == 0)
+            AtExitLock__ref_count--;
+            if (AtExitLock__ref_count == 0)
             {
-                czc();
+                AtExitLock__lock_Destruct();
             }
         }
 
         [SecurityCritical]
         [DebuggerStepThrough]
-        internal static void czg()
+        internal static void AtExitLock_Enter()
         {
-            // Throws if czb returns null. Check czd first, as czi does.
-            Monitor.Enter(czb());
+            // Throws if AtExitLock__lock_Get returns null. Check AtExitLock_IsInitialized first, as
+            // __global_lock does.
+            Monitor.Enter(AtExitLock__lock_Get());
         }
 
         [SecurityCritical]
         [DebuggerStepThrough]
-        internal static void czh()
+        internal static void AtExitLock_Exit()
         {
-            Monitor.Exit(czb());
+            Monitor.Exit(AtExitLock__lock_Get());
         }
 
         /// <summary>
         /// Takes the lock only if the lock object exists, and returns whether it was taken. Callers
-        /// should call czj only when this returned true.
+        /// should call __global_unlock only when this returned true.
         /// </summary>
         [DebuggerStepThrough]
         [SecurityCritical]
         [return: MarshalAs(UnmanagedType.U1)]
-        internal static bool czi()
+        internal static bool __global_lock()
         {
             bool result = false;
-            if (czd())
+            if (AtExitLock_IsInitialized())
             {
-                czg();
+                AtExitLock_Enter();
                 result = true;
             }
             return result;
@@ -2290,12 +2298,12 @@ namespace d
         [SecurityCritical]
         [DebuggerStepThrough]
         [return: MarshalAs(UnmanagedType.U1)]
-        internal static bool czj()
+        internal static bool __global_unlock()
         {
             bool result = false;
-            if (czd())
+            if (AtExitLock_IsInitialized())
             {
-                czh();
+                AtExitLock_Exit();
                 result = true;
             }
             return result;
@@ -2303,22 +2311,22 @@ namespace d
 
         /// <summary>
         /// Adds a reference, then reports whether the lock object now exists. The matching release
-        /// is czl.
+        /// is __dealloc_global_lock.
         /// </summary>
         [SecurityCritical]
         [DebuggerStepThrough]
         [return: MarshalAs(UnmanagedType.U1)]
-        internal static bool czk()
+        internal static bool __alloc_global_lock()
         {
-            cze();
-            return czd();
+            AtExitLock_AddRef();
+            return AtExitLock_IsInitialized();
         }
 
         [DebuggerStepThrough]
         [SecurityCritical]
-        internal static void czl()
+        internal static void __dealloc_global_lock()
         {
-            czf();
+            AtExitLock_RemoveRef();
         }
 
         /// <summary>
@@ -2331,12 +2339,12 @@ namespace d
         internal unsafe static int _initatexit_m()
         {
             int result = 0;
-            if (czk())
+            if (__alloc_global_lock())
             {
                 IntPtr intPtr = Marshal.AllocHGlobal(256);
-                bmp = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-                bmq = bmp;
-                bmo = 32uL;
+                __onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+                __onexitend_m = __onexitbegin_m;
+                __exit_list_size = 32uL;
                 result = 1;
             }
             return result;
@@ -2351,7 +2359,7 @@ namespace d
         [SecurityCritical]
         internal unsafe static int _initatexit_app_domain()
         {
-            if (czk())
+            if (__alloc_global_lock())
             {
                 IntPtr intPtr = Marshal.AllocHGlobal(256);
                 __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
@@ -2362,35 +2370,36 @@ namespace d
         }
 
         /// <summary>
-        /// Frees every node in the bmv list. The head is advanced before the old node is passed to
-        /// czm and deleted, so the list is never walked through freed memory. When it returns, bmv
-        /// is null.
+        /// Frees every node in the _Fac_head list. The head is advanced before the old node is
+        /// passed to dtor and deleted, so the list is never walked through freed memory. When it
+        /// returns, _Fac_head is null.
         /// </summary>
-        internal unsafe static void czn(std._Fac_tidy_reg_t* b)
+        internal unsafe static void dtor(std._Fac_tidy_reg_t* b)
         {
-            if (bmv != null)
+            if (_Fac_head != null)
             {
                 do
                 {
-                    std._Fac_node* ptr = bmv;
-                    bmv = *(std._Fac_node**)bmv;
-                    czm(ptr);
+                    std._Fac_node* ptr = _Fac_head;
+                    _Fac_head = *(std._Fac_node**)_Fac_head;
+                    dtor(ptr);
                     delete(ptr);
                 }
-                while (bmv != null);
+                while (_Fac_head != null);
             }
         }
 
         /// <summary>
-        /// Registers czp to run at process exit through _atexit_m.
+        /// Registers _Fac_tidy_reg_dynamic_atexit_destructor to run at process exit through
+        /// _atexit_m.
         /// </summary>
-        internal unsafe static void czo()
+        internal unsafe static void _Fac_tidy_reg_dynamic_initializer()
         {
-            _atexit_m(&czp);
+            _atexit_m(&_Fac_tidy_reg_dynamic_atexit_destructor);
         }
 
         [DebuggerStepThrough]
-        internal static ModuleHandle czr()
+        internal static ModuleHandle ThisModule_Handle()
         {
             return typeof(ThisModule).Module.ModuleHandle;
         }
@@ -2401,9 +2410,9 @@ namespace d
         /// </summary>
         [SecurityCritical]
         [DebuggerStepThrough]
-        internal unsafe static delegate*<void*> czs(delegate*<void*> methodToken)
+        internal unsafe static delegate*<void*> ThisModule_ResolveMethod(delegate*<void*> methodToken)
         {
-            ModuleHandle moduleHandle = czr();
+            ModuleHandle moduleHandle = ThisModule_Handle();
             RuntimeMethodHandle methodHandle = moduleHandle.ResolveMethodHandle((int)(nint)methodToken);
             IntPtr functionPointer = methodHandle.GetFunctionPointer();
             return (delegate*<void*>)functionPointer.ToPointer();

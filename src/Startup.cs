@@ -8,35 +8,36 @@ namespace d
     internal partial class Module1
     {
         [FixedAddressValueType]
-        internal static bool bma;
+        internal static bool DefaultDomain_InitializedPerProcess;
 
         [FixedAddressValueType]
-        internal static bool bmc;
+        internal static bool DefaultDomain_Entered;
 
         [FixedAddressValueType]
-        internal static bool bmd;
+        internal static bool DefaultDomain_InitializedNative;
 
         [FixedAddressValueType]
-        internal static bool bmh;
+        internal static bool DefaultDomain_InitializedNativeFromCCTOR;
 
         [FixedAddressValueType]
-        internal static int bme;
+        internal static int AllDomains_Count;
 
         /// <summary>
-        /// Slots in the process exit list that bmp and bmq bound, both stored encoded. bmp and bmq
-        /// are void* for the reason __onexitbegin_app_domain gives.
+        /// Slots in the process exit list that __onexitbegin_m and __onexitend_m bound, both stored
+        /// encoded. __onexitbegin_m and __onexitend_m are void* for the reason
+        /// __onexitbegin_app_domain gives.
         /// </summary>
         [FixedAddressValueType]
-        internal static ulong bmo;
+        internal static ulong __exit_list_size;
 
         [FixedAddressValueType]
-        internal static unsafe void* bmp;
+        internal static unsafe void* __onexitbegin_m;
 
         [FixedAddressValueType]
-        internal static unsafe void* bmq;
+        internal static unsafe void* __onexitend_m;
 
         [FixedAddressValueType]
-        internal static unsafe std._Fac_node* bmv;
+        internal static unsafe std._Fac_node* _Fac_head;
 
         [FixedAddressValueType]
         internal static uint __native_dllmain_reason = uint.MaxValue;
@@ -51,64 +52,64 @@ namespace d
         unsafe static Module1()
         {
             LanguageSupport languageSupport;
-            cyq(&languageSupport);
+            ctor(&languageSupport);
             try
             {
-                cys(&languageSupport);
+                Initialize(&languageSupport);
             }
             finally
             {
-                cyr(&languageSupport);
+                dtor(&languageSupport);
             }
         }
 
         [SecurityCritical]
-        internal unsafe static void cyk(LanguageSupport* b)
+        internal unsafe static void _Initialize(LanguageSupport* b)
         {
             if (AppDomain.CurrentDomain.IsDefaultAppDomain())
             {
-                cyf(b);
+                InitializeDefaultAppDomain(b);
             }
-            cyv((mf*)b, "The C++ module failed to load during appdomain initialization.\n");
+            op_Assign((gcroot*)b, "The C++ module failed to load during appdomain initialization.\n");
             _initatexit_app_domain();
-            bly = 1;
-            cyj(b);
+            Initialized = 1;
+            InitializeUninitializer(b);
         }
 
         [SecurityCritical]
-        internal static void cxw()
+        internal static void DefaultDomain_Initialize()
         {
-            bmc = true;
-            if (cxu())
+            DefaultDomain_Entered = true;
+            if (DefaultDomain_NeedsInitialization())
             {
                 _initatexit_m();
-                czo();
-                bma = true;
+                _Fac_tidy_reg_dynamic_initializer();
+                DefaultDomain_InitializedPerProcess = true;
                 __native_startup_state = __enative_startup_state.__initialized;
-                bmd = true;
-                bmh = true;
+                DefaultDomain_InitializedNative = true;
+                DefaultDomain_InitializedNativeFromCCTOR = true;
             }
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal static bool cxs()
+        internal static bool DefaultDomain_HasPerProcess()
         {
             return true;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal static bool cxt()
+        internal static bool DefaultDomain_HasNative()
         {
             return true;
         }
 
         [SecurityCritical]
-        internal unsafe static void cyn()
+        internal unsafe static void LanguageSupport_UninitializeDefaultDomain()
         {
-            if (cxv())
+            if (DefaultDomain_NeedsUninitialization())
             {
-                cym(null);
-                bmc = false;
+                LanguageSupport__UninitializeDefaultDomain(null);
+                DefaultDomain_Entered = false;
             }
         }
 
@@ -130,7 +131,7 @@ namespace d
                 Marshal.FreeHGlobal(new IntPtr(begin));
                 __onexitbegin_app_domain = null;
                 __onexitend_app_domain = null;
-                czl();
+                __dealloc_global_lock();
             }
         }
 
@@ -140,44 +141,44 @@ namespace d
         [SecurityCritical]
         internal unsafe static void _exit_callback()
         {
-            if (bmp != null)
+            if (__onexitbegin_m != null)
             {
-                void** begin = (void**)DecodePointer(bmp);
-                void** ptr = (void**)DecodePointer(bmq);
+                void** begin = (void**)DecodePointer(__onexitbegin_m);
+                void** ptr = (void**)DecodePointer(__onexitend_m);
                 while (--ptr >= begin)
                 {
                     ((delegate*<void>)DecodePointer(*ptr))();
                 }
                 Marshal.FreeHGlobal(new IntPtr(begin));
-                bmp = null;
-                bmq = null;
-                czl();
+                __onexitbegin_m = null;
+                __onexitend_m = null;
+                __dealloc_global_lock();
             }
         }
 
         /// <summary>
-        /// Appends f, encoded, to the process exit list, doubling the list when its bmo slots are
-        /// full. Returns 0, or -1 when there is no list.
+        /// Appends f, encoded, to the process exit list, doubling the list when its
+        /// __exit_list_size slots are full. Returns 0, or -1 when there is no list.
         /// </summary>
         [SecurityCritical]
         internal unsafe static int _atexit_m(delegate*<void> f)
         {
             int result = -1;
-            bool flag = czi();
+            bool flag = __global_lock();
             try
             {
-                if (bmp != null)
+                if (__onexitbegin_m != null)
                 {
-                    void** begin = (void**)DecodePointer(bmp);
-                    ulong num = (ulong)((void**)DecodePointer(bmq) - begin);
-                    if (num == bmo)
+                    void** begin = (void**)DecodePointer(__onexitbegin_m);
+                    ulong num = (ulong)((void**)DecodePointer(__onexitend_m) - begin);
+                    if (num == __exit_list_size)
                     {
-                        begin = (void**)Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr((long)(bmo * 16))).ToPointer();
-                        bmo *= 2;
-                        bmp = EncodePointer(begin);
+                        begin = (void**)Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr((long)(__exit_list_size * 16))).ToPointer();
+                        __exit_list_size *= 2;
+                        __onexitbegin_m = EncodePointer(begin);
                     }
                     begin[num] = EncodePointer(f);
-                    bmq = EncodePointer(begin + num + 1);
+                    __onexitend_m = EncodePointer(begin + num + 1);
                     result = 0;
                 }
             }
@@ -185,51 +186,51 @@ namespace d
             {
                 if (flag)
                 {
-                    czj();
+                    __global_unlock();
                 }
             }
             return result;
         }
 
-        internal unsafe static void czp()
+        internal unsafe static void _Fac_tidy_reg_dynamic_atexit_destructor()
         {
-            czn(null);
+            dtor((std._Fac_tidy_reg_t*)null);
         }
 
         /// <summary>
         /// _Fac_node layout: +0 next, +8 the facet.
         /// </summary>
-        internal unsafe static void czm(std._Fac_node* b)
+        internal unsafe static void dtor(std._Fac_node* b)
         {
             delete(*(void**)((byte*)b + 8));
         }
 
         [SecurityCritical]
-        internal unsafe static void cza(object value)
+        internal unsafe static void AtExitLock__lock_Set(object value)
         {
-            if (bms == null)
+            if (AtExitLock__lock == null)
             {
-                bms = ((IntPtr)GCHandle.Alloc(value)).ToPointer();
+                AtExitLock__lock = ((IntPtr)GCHandle.Alloc(value)).ToPointer();
             }
             else
             {
-                GCHandle gCHandle = (GCHandle)new IntPtr(bms);
+                GCHandle gCHandle = (GCHandle)new IntPtr(AtExitLock__lock);
                 gCHandle.Target = value;
             }
         }
 
         [SecurityCritical]
-        internal static object czb()
+        internal static object AtExitLock__lock_Get()
         {
-            ValueType valueType = cyy();
+            ValueType valueType = AtExitLock__handle();
             return (valueType != null) ? ((GCHandle)valueType).Target : null;
         }
 
         [SecurityCritical]
-        internal unsafe static void czc()
+        internal unsafe static void AtExitLock__lock_Destruct()
         {
-            ((GCHandle)new IntPtr(bms)).Free();
-            bms = null;
+            ((GCHandle)new IntPtr(AtExitLock__lock)).Free();
+            AtExitLock__lock = null;
         }
     }
 }

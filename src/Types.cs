@@ -158,7 +158,7 @@ namespace DalvanoCpp.Ingenico
 
 namespace d
 {
-    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct mf { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct gcroot { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct LanguageSupport { }
 }
 

@@ -10,23 +10,23 @@ namespace d.Tests
         [Fact]
         public void TheModuleStartsOnFirstUse()
         {
-            Assert.Equal(1, Module1.bly);
-            Assert.True(Module1.bma && Module1.bmc && Module1.bmd && Module1.bmh);
+            Assert.Equal(1, Module1.Initialized);
+            Assert.True(Module1.DefaultDomain_InitializedPerProcess && Module1.DefaultDomain_Entered && Module1.DefaultDomain_InitializedNative && Module1.DefaultDomain_InitializedNativeFromCCTOR);
             Assert.Equal(__enative_startup_state.__initialized, Module1.__native_startup_state);
             Assert.True(Module1.__onexitbegin_app_domain != null);
-            void** processList = (void**)Module1.DecodePointer(Module1.bmp);
-            Assert.True(Module1.DecodePointer(processList[0]) == (void*)(delegate*<void>)&Module1.czp);
-            Assert.Contains(ModuleUninitializer._ModuleUninitializer.handlers, h => h.Method.Name == "cyo");
-            Assert.Equal(2, Module1.bmr);
-            Assert.True(Module1.czk());
-            Assert.Equal(3, Module1.bmr);
-            Module1.czl();
-            Assert.Equal(2, Module1.bmr);
+            void** processList = (void**)Module1.DecodePointer(Module1.__onexitbegin_m);
+            Assert.True(Module1.DecodePointer(processList[0]) == (void*)(delegate*<void>)&Module1._Fac_tidy_reg_dynamic_atexit_destructor);
+            Assert.Contains(ModuleUninitializer._ModuleUninitializer.handlers, h => h.Method.Name == "LanguageSupport_DomainUnload");
+            Assert.Equal(2, Module1.AtExitLock__ref_count);
+            Assert.True(Module1.__alloc_global_lock());
+            Assert.Equal(3, Module1.AtExitLock__ref_count);
+            Module1.__dealloc_global_lock();
+            Assert.Equal(2, Module1.AtExitLock__ref_count);
             LanguageSupport phase;
-            Module1.cyq(&phase);
-            Module1.cyv((mf*)&phase, "phase text");
-            Assert.Equal("phase text", Module1.cyw((mf*)&phase));
-            Module1.cyr(&phase);
+            Module1.ctor(&phase);
+            Module1.op_Assign((gcroot*)&phase, "phase text");
+            Assert.Equal("phase text", Module1.op_Implicit((gcroot*)&phase));
+            Module1.dtor(&phase);
         }
 
         [Fact]
@@ -40,24 +40,24 @@ namespace d.Tests
                     Module1.__native_dllmain_reason = reason;
                     Assert.Equal(reason > 1, Module1.cxk());
                 }
-                Assert.False(Module1.cxu());
-                Module1.bma = false;
-                Assert.True(Module1.cxu());
-                Module1.bma = true;
-                Module1.bmd = false;
+                Assert.False(Module1.DefaultDomain_NeedsInitialization());
+                Module1.DefaultDomain_InitializedPerProcess = false;
+                Assert.True(Module1.DefaultDomain_NeedsInitialization());
+                Module1.DefaultDomain_InitializedPerProcess = true;
+                Module1.DefaultDomain_InitializedNative = false;
                 Module1.__native_startup_state = __enative_startup_state.__uninitialized;
-                Assert.True(Module1.cxu());
+                Assert.True(Module1.DefaultDomain_NeedsInitialization());
             }
             finally
             {
                 Module1.__native_dllmain_reason = uint.MaxValue;
-                Module1.bmd = true;
+                Module1.DefaultDomain_InitializedNative = true;
                 Module1.__native_startup_state = __enative_startup_state.__initialized;
             }
         }
 
         [Fact]
-        public void CznFreesEveryFacetNode()
+        public void TheFacetListTeardownFreesEveryNode()
         {
             std._Fac_node* head = null;
             for (int i = 0; i < 3; i++)
@@ -67,16 +67,16 @@ namespace d.Tests
                 *(void**)((byte*)node + 8) = Module1.@new(8uL);
                 head = node;
             }
-            Module1.bmv = head;
-            Module1.czn(null);
-            Assert.True(Module1.bmv == null);
+            Module1._Fac_head = head;
+            Module1.dtor((std._Fac_tidy_reg_t*)null);
+            Assert.True(Module1._Fac_head == null);
         }
 
         [Fact]
-        public void CzsTurnsAMethodTokenIntoItsFunctionPointer()
+        public void ResolveMethodTurnsAMethodTokenIntoItsFunctionPointer()
         {
-            MethodInfo method = typeof(Module1).GetMethod("czp", BindingFlags.Static | BindingFlags.NonPublic);
-            delegate*<void*> pointer = Module1.czs((delegate*<void*>)(nint)method.MetadataToken);
+            MethodInfo method = typeof(Module1).GetMethod("_Fac_tidy_reg_dynamic_atexit_destructor", BindingFlags.Static | BindingFlags.NonPublic);
+            delegate*<void*> pointer = Module1.ThisModule_ResolveMethod((delegate*<void*>)(nint)method.MetadataToken);
             Assert.Equal(method.MethodHandle.GetFunctionPointer(), (IntPtr)pointer);
         }
     }
@@ -99,21 +99,21 @@ namespace d.Tests
         private static void Start()
         {
             LanguageSupport languageSupport;
-            Module1.cyq(&languageSupport);
+            Module1.ctor(&languageSupport);
             try
             {
-                Module1.cys(&languageSupport);
+                Module1.Initialize(&languageSupport);
             }
             finally
             {
-                Module1.cyr(&languageSupport);
+                Module1.dtor(&languageSupport);
             }
         }
 
         public void Dispose()
         {
             ModuleUninitializer._ModuleUninitializer = ModuleUninitializer._ModuleUninitializer ?? kept;
-            Module1.blw = 0;
+            Module1.Uninitialized = 0;
             Start();
             ran.Clear();
         }
@@ -123,11 +123,11 @@ namespace d.Tests
         {
             Assert.Equal(0, Module1._atexit_m(&First));
             Assert.Equal(0, Module1._atexit_m(&Second));
-            Module1.cyo(null, EventArgs.Empty);
-            Module1.cyo(null, EventArgs.Empty);
+            Module1.LanguageSupport_DomainUnload(null, EventArgs.Empty);
+            Module1.LanguageSupport_DomainUnload(null, EventArgs.Empty);
             Assert.Equal(new[] { 2, 1 }, ran);
-            Assert.True(Module1.bmp == null && Module1.__onexitbegin_app_domain == null && Module1.bms == null);
-            Assert.False(Module1.bma || Module1.bmc || Module1.bmd || Module1.bmh);
+            Assert.True(Module1.__onexitbegin_m == null && Module1.__onexitbegin_app_domain == null && Module1.AtExitLock__lock == null);
+            Assert.False(Module1.DefaultDomain_InitializedPerProcess || Module1.DefaultDomain_Entered || Module1.DefaultDomain_InitializedNative || Module1.DefaultDomain_InitializedNativeFromCCTOR);
             Assert.Equal(__enative_startup_state.__uninitialized, Module1.__native_startup_state);
             Assert.Equal(-1, Module1._atexit_m(&First));
         }
@@ -139,23 +139,23 @@ namespace d.Tests
             {
                 Assert.Equal(0, Module1._atexit_m(&Each));
             }
-            Assert.Equal(64uL, Module1.bmo);
-            Module1.cyo(null, EventArgs.Empty);
+            Assert.Equal(64uL, Module1.__exit_list_size);
+            Module1.LanguageSupport_DomainUnload(null, EventArgs.Empty);
             Assert.Equal(40, ran.Count);
         }
 
         [Fact]
         public void APhaseThatThrowsComesOutAsModuleLoadException()
         {
-            Module1.cyo(null, EventArgs.Empty);
-            Module1.blw = 0;
+            Module1.LanguageSupport_DomainUnload(null, EventArgs.Empty);
+            Module1.Uninitialized = 0;
             kept = ModuleUninitializer._ModuleUninitializer;
             ModuleUninitializer._ModuleUninitializer = null;
             ModuleLoadException thrown = Assert.Throws<ModuleLoadException>(() => Start());
             Assert.Equal("The C++ module failed to load during registration for the unload events.\n", thrown.Message);
             Assert.IsType<NullReferenceException>(thrown.InnerException);
-            Assert.Equal(0, Module1.bme);
-            Assert.True(Module1.bmp == null && Module1.__onexitbegin_app_domain == null && !Module1.bma);
+            Assert.Equal(0, Module1.AllDomains_Count);
+            Assert.True(Module1.__onexitbegin_m == null && Module1.__onexitbegin_app_domain == null && !Module1.DefaultDomain_InitializedPerProcess);
         }
     }
 }
