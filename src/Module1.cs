@@ -893,10 +893,9 @@ namespace d
         /// </summary>
         internal unsafe static int but(std.eu* b, int _Mode)
         {
-            int num = 0;
             // The absence of 0x1 is what sets 4, not its presence, so the two senses are inverted
             // here and for 0x2 below.
-            num = ((_Mode & 0x1) != 0 ? num : 4);
+            int num = ((_Mode & 0x1) != 0) ? 0 : 4;
             if ((_Mode & 0x2) == 0)
             {
                 num |= 2;
@@ -933,8 +932,7 @@ namespace d
 
         internal unsafe static std.ee* _Copy_impl(std.ee* b, std.ee _First, std.ee _Last, std.ee _Dest)
         {
-            std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-            _Copy_impl(b, _First, _Last, _Dest, tag);
+            _Copy_impl(b, _First, _Last, _Dest, default(std._Nonscalar_ptr_iterator_tag));
             return b;
         }
 
@@ -954,8 +952,7 @@ namespace d
 
         internal unsafe static std._Tgt_state_t._Grp_t* _Uninitialized_copy(std._Tgt_state_t._Grp_t* _First, std._Tgt_state_t._Grp_t* _Last, std._Tgt_state_t._Grp_t* _Dest, std.fe* _Al)
         {
-            std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-            return _Uninit_copy(_First, _Last, _Dest, _Al, tag);
+            return _Uninit_copy(_First, _Last, _Dest, _Al, default(std._Nonscalar_ptr_iterator_tag));
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -971,8 +968,7 @@ namespace d
 
         internal unsafe static void assign(std.fn* b, std.ap _First, std.ap _Last)
         {
-            std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-            _Assign(b, _First, _Last, tag);
+            _Assign(b, _First, _Last, default(std.forward_iterator_tag));
         }
 
         /// <summary>
@@ -1200,14 +1196,12 @@ namespace d
 
         internal unsafe static void assign(std.fn* b, sbyte* _First, sbyte* _Last)
         {
-            std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-            _Assign(b, _First, _Last, tag);
+            _Assign(b, _First, _Last, default(std.forward_iterator_tag));
         }
 
         internal unsafe static void ces(std.fn* b, sbyte* _First, sbyte* _Last)
         {
-            std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-            ces(b, _First, _Last, tag);
+            ces(b, _First, _Last, default(std.forward_iterator_tag));
         }
 
         internal unsafe static void dtor(std.ao* b)
@@ -1528,7 +1522,7 @@ namespace d
             valor = (valor <= 99) ? valor : 99;
             uint num = valor / 10u;
             // With valor 58: num = 5, units = 8, result = 8 + 5 * 16 = 0x58.
-            return (byte)((byte)(valor - num * 10u) + (byte)(num * 16u));
+            return (byte)(valor - num * 10u + num * 16u);
         }
 
         /// <summary>
@@ -1547,8 +1541,7 @@ namespace d
         /// </summary>
         internal static uint invertirDword(uint val)
         {
-            ushort num = invertirWord((ushort)val);
-            return invertirWord((ushort)(val >> 16)) + (uint)(num << 16);
+            return invertirWord((ushort)(val >> 16)) + (uint)(invertirWord((ushort)val) << 16);
         }
 
         /// <summary>
@@ -1558,13 +1551,13 @@ namespace d
         /// </summary>
         internal static sbyte cnv_hex(sbyte c)
         {
-            if (isdigit((int)c) != 0)
+            if (isdigit(c) != 0)
             {
                 return (sbyte)(c - 48);
             }
             // tolower folds 'A'..'F' onto 'a'..'f', so subtracting 87 (the code of 'a' minus 10)
             // gives 10..15 for either case.
-            return (sbyte)(tolower((int)c) - 87);
+            return (sbyte)(tolower(c) - 87);
         }
 
         [SpecialName]
@@ -1854,8 +1847,7 @@ namespace d
 
         internal unsafe static void assign(std.ao* b, std.ap _First, std.ap _Last)
         {
-            std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-            _Assign(b, _First, _Last, tag);
+            _Assign(b, _First, _Last, default(std.forward_iterator_tag));
         }
 
         /// <summary>
@@ -2149,8 +2141,7 @@ namespace d
         [DebuggerStepThrough]
         internal unsafe static gcroot* ctor(gcroot* b)
         {
-            IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-            *(void**)b = intPtr.ToPointer();
+            *(void**)b = ((IntPtr)GCHandle.Alloc(null)).ToPointer();
             return b;
         }
 
@@ -2162,9 +2153,7 @@ namespace d
         [SecurityCritical]
         internal unsafe static void dtor(gcroot* b)
         {
-            IntPtr intPtr = new IntPtr(*(void**)b);
-            GCHandle gCHandle = (GCHandle)intPtr;
-            gCHandle.Free();
+            ((GCHandle)new IntPtr(*(void**)b)).Free();
             *(void**)b = null;
         }
 
@@ -2176,8 +2165,7 @@ namespace d
         [DebuggerStepThrough]
         internal unsafe static gcroot* op_Assign(gcroot* b, string t)
         {
-            IntPtr intPtr = new IntPtr(*(void**)b);
-            GCHandle gCHandle = (GCHandle)intPtr;
+            GCHandle gCHandle = (GCHandle)new IntPtr(*(void**)b);
             gCHandle.Target = t;
             return b;
         }
@@ -2188,9 +2176,7 @@ namespace d
         [SecuritySafeCritical]
         internal unsafe static string op_Implicit(gcroot* b)
         {
-            IntPtr intPtr = new IntPtr(*(void**)b);
-            GCHandle gCHandle = (GCHandle)intPtr;
-            return (string)gCHandle.Target;
+            return (string)((GCHandle)new IntPtr(*(void**)b)).Target;
         }
 
         /// <summary>
@@ -2341,8 +2327,7 @@ namespace d
             int result = 0;
             if (__alloc_global_lock())
             {
-                IntPtr intPtr = Marshal.AllocHGlobal(256);
-                __onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+                __onexitbegin_m = EncodePointer(Marshal.AllocHGlobal(256).ToPointer());
                 __onexitend_m = __onexitbegin_m;
                 __exit_list_size = 32uL;
                 result = 1;
@@ -2361,8 +2346,7 @@ namespace d
         {
             if (__alloc_global_lock())
             {
-                IntPtr intPtr = Marshal.AllocHGlobal(256);
-                __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+                __onexitbegin_app_domain = EncodePointer(Marshal.AllocHGlobal(256).ToPointer());
                 __onexitend_app_domain = __onexitbegin_app_domain;
                 __exit_list_size_app_domain = 32uL;
             }
@@ -2412,10 +2396,7 @@ namespace d
         [DebuggerStepThrough]
         internal unsafe static delegate*<void*> ThisModule_ResolveMethod(delegate*<void*> methodToken)
         {
-            ModuleHandle moduleHandle = ThisModule_Handle();
-            RuntimeMethodHandle methodHandle = moduleHandle.ResolveMethodHandle((int)(nint)methodToken);
-            IntPtr functionPointer = methodHandle.GetFunctionPointer();
-            return (delegate*<void*>)functionPointer.ToPointer();
+            return (delegate*<void*>)ThisModule_Handle().ResolveMethodHandle((int)(nint)methodToken).GetFunctionPointer().ToPointer();
         }
     }
 }
